@@ -1,0 +1,57 @@
+using System.Xml.Serialization;
+using System.IO;
+using System.Windows.Forms;
+using System.ComponentModel;
+
+namespace LorreNo
+{
+    /// <summary>
+    /// Editor options saved as XML in Options.opt beside the executable.
+    /// </summary>
+    public class Options
+    {
+        public Options()
+        {
+        }
+
+        #region Editor
+
+        private bool _EditorTextHighlighting = false;
+        [
+        Browsable(true),
+        Category("Options"),
+        Description("disable/enable editor window text highlighting. Also, keywords will be editable but they should not be edited")
+        ]
+        public bool EditorTextHighlighting
+        {
+            get { return _EditorTextHighlighting; }
+            set { _EditorTextHighlighting = value; }
+        }
+        #endregion
+
+        /// <summary>
+        /// Overwrites any existing file; the writer is closed only if Serialize does not throw.
+        /// </summary>
+        public static void Save(Options opt)
+        {
+            XmlSerializer xmlSerializer = new XmlSerializer(typeof(Options));
+            TextWriter reader = new StreamWriter(Application.StartupPath + @"\" + "Options.opt");
+            xmlSerializer.Serialize(reader, opt);
+            reader.Close();
+        }
+
+        /// <summary>
+        /// Throws if the file is missing or unreadable; the default built first is replaced by the
+        /// file contents.
+        /// </summary>
+        public static Options Load()
+        {
+            Options opt = new Options();
+            XmlSerializer xmlSerializer = new XmlSerializer(typeof(Options));
+            TextReader reader = new StreamReader(Application.StartupPath + @"\" + "Options.opt");
+            opt = (Options)xmlSerializer.Deserialize(reader);
+            reader.Close();
+            return opt;
+        }
+    }
+}
