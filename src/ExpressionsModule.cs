@@ -103,10 +103,10 @@ namespace LorreNo
 
             Tag = new SComponentTag(ItemType.Expressions);
 
-            // Prev, Self and Next each get their own list of item types through ItemTypeAssign.
-            ItemTypeAssign(ItemTypeOwner.Prev, ItemType.General, ItemType.Array, ItemType.Function, ItemType.Task);
-            ItemTypeAssign(ItemTypeOwner.Self, ItemType.If, ItemType.Expressions, ItemType.Loop);
-            ItemTypeAssign(ItemTypeOwner.Next, ItemType.Loop, ItemType.If, ItemType.Expressions);            
+            // Toolbox, Draggable and Following each get their own list of item types through ItemTypeAssign.
+            ItemTypeAssign(ItemTypeOwner.Toolbox, ItemType.General, ItemType.Array, ItemType.Function, ItemType.Task);
+            ItemTypeAssign(ItemTypeOwner.Draggable, ItemType.If, ItemType.Expressions, ItemType.Loop);
+            ItemTypeAssign(ItemTypeOwner.Following, ItemType.Loop, ItemType.If, ItemType.Expressions);            
         }        
     }
 }

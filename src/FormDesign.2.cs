@@ -8,18 +8,10 @@ using System.Xml.Serialization;
 
 
 using LorreNo;
-using LorreNo.SystemSpecify;
-using LorreNo.HardwareProfile;
 using LorreNo.Modules;
 
-using LorreNo.DesignLanguage.BasicBlock;
-using LorreNo.DesignLanguage.Behavior.Persistent;
-using LorreNo.DesignLanguage.Behavior.Transient;
-using LorreNo.DesignLanguage.Behavior;
 using LorreNo.DesignLanguage.Conditional;
-using LorreNo.DesignLanguage.Expression;
 using LorreNo.DesignLanguage.Function;
-using LorreNo.DesignLanguage.Operator;
 
 namespace LorreNo {
 	/// <summary>
@@ -431,7 +423,7 @@ namespace LorreNo {
 			switch(t.type) {
 				case ItemType.General: return new GeneralModule();
 				case ItemType.Array: return new ArrayModule();
-				case ItemType.Function: LorreNo.DesignLanguage.Function.FunctionModule myFunction = new LorreNo.DesignLanguage.Function.FunctionModule(); return myFunction;
+				case ItemType.Function: LorreNo.FunctionModule myFunction = new LorreNo.FunctionModule(); return myFunction;
 				case ItemType.Loop: return new LoopModule();
 				case ItemType.If: return new IfModule();
 				case ItemType.ElseIf: return new ElseIfModule();

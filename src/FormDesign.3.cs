@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -392,14 +393,14 @@ namespace LorreNo
 
             }
 
-            // Splits at the last backslash: "D:\work\demo.prj" gives the directory "D:\work\" and
-            // the file name "demo.prj". A path with no backslash gives an empty directory and the
-            // whole path as the name.
-            this.ProjectFilesList.Directory = filepath.Substring(0, filepath.LastIndexOf("\\") + 1);
+            // Splits at the last backslash or slash: "D:\work\demo.prj" gives the directory
+            // "D:\work\" and the file name "demo.prj". A path with neither gives an empty directory
+            // and the whole path as the name.
+            this.ProjectFilesList.Directory = filepath.Substring(0, filepath.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
 
             this.diProject = new DirectoryInfo(this.ProjectFilesList.Directory);
 
-            string filename = filepath.Substring(filepath.LastIndexOf("\\") + 1);
+            string filename = filepath.Substring(filepath.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
 
             this.SolutionOpen(filename, IsNewProject);
 
@@ -831,9 +832,9 @@ namespace LorreNo
                             SubExpression se = singleExp[(string)elements.GetValue(2)];
 
                             // For a general target, an earlier sub-expression used as source must
-                            // give Fix as its first output, in the same location. A null se
+                            // give General as its first output, in the same location. A null se
                             // passes.
-                            if (se != null && (se.OperandTypes[0].Type != DataTypes.Fix ||
+                            if (se != null && (se.OperandTypes[0].Type != DataTypes.General ||
                                 v.General.Location != se.OperandTypes[0].Location))
                             {
                                 rtbxDebug.Text += "Inconsistent source target binary: " +
@@ -951,11 +952,11 @@ namespace LorreNo
                                     (string)elements.GetValue(i+1), ItemType.General);
 
                 // Operands resolve in this order: general, then array, then an earlier
-                // sub-expression name. A general must match a Fix input and an array an Array
+                // sub-expression name. A general must match a General input and an array an Array
                 // input, each in the input's declared location.
                 if (gm != null)
                 {
-                    if (Inputs[i].Type != DataTypes.Fix ||
+                    if (Inputs[i].Type != DataTypes.General ||
                         Inputs[i].Location != gm.General.Location)
                     {
                         // The operand number in the message counts from 0.

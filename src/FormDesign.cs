@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Windows.Forms.Design;
 using System.Diagnostics;
 using ZedGraph;
-using CDFGBlocks;
 
 namespace LorreNo
 {
@@ -773,9 +772,9 @@ namespace LorreNo
             }
             else
             {
-                // The title is the part after the last backslash: "C:\p\a.od" gives "a.od". With
-                // no backslash, LastIndexOf returns -1 and the whole string is used.
-                string title = filepath.Substring(filepath.LastIndexOf("\\") + 1);
+                // The title is the part after the last backslash or slash: "C:\p\a.od" gives
+                // "a.od". With neither, LastIndexOfAny returns -1 and the whole string is used.
+                string title = filepath.Substring(filepath.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 tcPages.TabPages.Add(fileKey, title);
                 tcPages.TabPages[fileKey].ToolTipText = filepath;
                 tcPages.TabPages[fileKey].BackColor = SystemColors.GradientActiveCaption; // Custom Color

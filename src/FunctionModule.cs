@@ -236,7 +236,7 @@ namespace LorreNo
             // following one.
             _OrderNumber = _Number++;
             this.Tag = new SComponentTag(ItemType.Function);
-            ItemTypeAssign(ItemTypeOwner.Self, new ItemType[]{ItemType.General,ItemType.Array, ItemType.If, 
+            ItemTypeAssign(ItemTypeOwner.Toolbox, new ItemType[]{ItemType.General,ItemType.Array, ItemType.If, 
                 ItemType.ElseIf, ItemType.Else,ItemType.Loop,ItemType.Expressions});
             // refName is still "-" here, so the entry is "-:F3" even if refName is set later.
             _FunctionList.Add(this.refName + ":" + Name);

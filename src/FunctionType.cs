@@ -1,6 +1,5 @@
 using ZedGraph;
 using LorreNo.Modules;
-using LorreNo.BuiltIn;
 using System.ComponentModel;
 using System.Drawing.Design;
 

@@ -201,7 +201,7 @@ namespace LorreNo
 
                 StringListConverter.listItems.Add("0-NONE");
 
-                foreach (FunctionType o in BaseModule.SelectedBSP.DefinedFunctions)
+                foreach (FunctionType o in SelectedBSP.DefinedFunctions)
                 {
                     // Each entry is "refName,OrderNumber", e.g. "add,3".
                     StringListConverter.listItems.Add(o.refName + "," + o.OrderNumber.ToString());

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
 using ZedGraph;
-using LorreNo.BuiltIn;
 
 namespace LorreNo.DesignLanguage.Conditional
 {
@@ -93,11 +92,11 @@ namespace LorreNo.DesignLanguage.Conditional
             //tag
             Tag = new SComponentTag(ItemType.ElseIf );
 
-            // The owner groups decide which item types this block can draw, lay out and catch; the
-            // rules for them live in BaseModule.
-            ItemTypeAssign(ItemTypeOwner.Drawable, ItemType.ElseIf, ItemType.Else );
-            ItemTypeAssign(ItemTypeOwner.Layout, ItemType.General, ItemType.Array,ItemType.If, ItemType.ElseIf, ItemType.Else,ItemType.Loop,ItemType.Expressions  );
-            ItemTypeAssign(ItemTypeOwner.Catcher, ItemType.ElseIf, ItemType.Else  );
+            // The owner groups decide which item types may be dragged onto this block, dropped
+            // into it from the toolbox and hung below it as its stepper.
+            ItemTypeAssign(ItemTypeOwner.Draggable, ItemType.ElseIf, ItemType.Else );
+            ItemTypeAssign(ItemTypeOwner.Toolbox, ItemType.General, ItemType.Array,ItemType.If, ItemType.ElseIf, ItemType.Else,ItemType.Loop,ItemType.Expressions  );
+            ItemTypeAssign(ItemTypeOwner.Stepper, ItemType.ElseIf, ItemType.Else  );
             // Lowered from the usual 99 to 50, an even split between the branches.
             Probability = 50;
 

@@ -128,9 +128,9 @@ namespace LorreNo.DesignLanguage.Conditional
             this._OrderNumber = _Number++;
             this.Tag = new SComponentTag(ItemType.Else);
 
-            // Allows nested conditionals, including another Else, as children under the Cond
-            // owner.
-            ItemTypeAssign(ItemTypeOwner.Cond, ItemType.General, ItemType.Array, ItemType.If, ItemType.ElseIf, ItemType.Else, ItemType.Loop, ItemType.Expressions);
+            // Allows nested conditionals, including another Else, as children dropped from
+            // the toolbox.
+            ItemTypeAssign(ItemTypeOwner.Toolbox, ItemType.General, ItemType.Array, ItemType.If, ItemType.ElseIf, ItemType.Else, ItemType.Loop, ItemType.Expressions);
         }
     }
 }

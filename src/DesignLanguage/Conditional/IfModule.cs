@@ -99,11 +99,11 @@ namespace LorreNo.DesignLanguage.Conditional
 
             Tag = new SComponentTag(ItemType.If);
 
-            ItemTypeAssign(ItemTypeOwner.Self, ItemType.If, ItemType.ElseIf, ItemType.Else, ItemType.Expressions, ItemType.Loop);
-            ItemTypeAssign(ItemTypeOwner.Prev, ItemType.General, ItemType.Array, ItemType.If, ItemType.ElseIf, ItemType.Else, ItemType.Loop, ItemType.Expressions);
-            ItemTypeAssign(ItemTypeOwner.Next, ItemType.Loop, ItemType.If, ItemType.Expressions);
-            // Steps lists ElseIf and Else, the blocks that hang below an if block.
-            ItemTypeAssign(ItemTypeOwner.Steps, ItemType.ElseIf, ItemType.Else);
+            ItemTypeAssign(ItemTypeOwner.Draggable, ItemType.If, ItemType.ElseIf, ItemType.Else, ItemType.Expressions, ItemType.Loop);
+            ItemTypeAssign(ItemTypeOwner.Toolbox, ItemType.General, ItemType.Array, ItemType.If, ItemType.ElseIf, ItemType.Else, ItemType.Loop, ItemType.Expressions);
+            ItemTypeAssign(ItemTypeOwner.Following, ItemType.Loop, ItemType.If, ItemType.Expressions);
+            // Stepper lists ElseIf and Else, the blocks that hang below an if block.
+            ItemTypeAssign(ItemTypeOwner.Stepper, ItemType.ElseIf, ItemType.Else);
 
             // Set after the base setup and overrides any default the base holds.
             this.Probability = 50;

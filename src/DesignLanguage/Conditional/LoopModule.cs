@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using LorreNo.DesignLanguage;
-using LorreNo.DesignLanguage.DataTransfer;
 
 #endregion
 

@@ -94,9 +94,9 @@ namespace LorreNo.DesignLanguage.Function
 
             //COMPONENT TAG INFO
             this.Tag = new SComponentTag(ItemType.Root);
-            // Declares which item types this block owns under Product_Architecture: General,
+            // Declares which item types may be dropped from the toolbox into this block: General,
             // Array, Function and Task.
-            ItemTypeAssign(ItemTypeOwner.Product_Architecture, ItemType.General, ItemType.Array, ItemType.Function, ItemType.Task);
+            ItemTypeAssign(ItemTypeOwner.Toolbox, ItemType.General, ItemType.Array, ItemType.Function, ItemType.Task);
             #endregion
         }
 

@@ -98,9 +98,8 @@ namespace LorreNo.Modules.ADC
             //tag
             Tag = new SComponentTag(ItemType.ADCCore); 
  
-            // Registers Clock as the peripheral type for this block; the meaning of the assignment
-            // lies in BaseModule.
-            ItemTypeAssign(ItemTypeOwner.Peripheral, ItemType.Clock );
+            // A Clock may be right-dragged onto this block to link it.
+            ItemTypeAssign(ItemTypeOwner.Draggable, ItemType.Clock );
         }
     }
 }

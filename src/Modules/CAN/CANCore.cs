@@ -130,7 +130,7 @@ namespace LorreNo.Modules.CAN
             this.Tag = new SComponentTag(ItemType.CANCore);
 
             // CAN may own a transmitter, DMA and a clock, but no location, unlike UART.
-            ItemTypeAssign(ItemTypeOwner.CAN, ItemType.CANTransmitter, ItemType.DMACore, ItemType.Clock);
+            ItemTypeAssign(ItemTypeOwner.Draggable, ItemType.CANTransmitter, ItemType.DMACore, ItemType.Clock);
 
 
         }

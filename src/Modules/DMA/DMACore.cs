@@ -97,8 +97,8 @@ namespace LorreNo.Modules.DMA
 
             //COMPONENT TAG INFO
             this.Tag = new SComponentTag(ItemType.DMACore);
-            // Under Architecture, a DMA block owns Location, Processor and Clock items.
-            ItemTypeAssign(ItemTypeOwner.Architecture, ItemType.Location, ItemType.Processor, ItemType.Clock);
+            // Location, Processor and Clock blocks may be right-dragged onto a DMA block.
+            ItemTypeAssign(ItemTypeOwner.Draggable, ItemType.Location, ItemType.Processor, ItemType.Clock);
             #endregion
         }
     }

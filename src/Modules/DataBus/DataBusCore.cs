@@ -118,9 +118,8 @@ namespace LorreNo.Modules.DataBus
             //tag
             Tag = new SComponentTag(ItemType.DataBus); 
  
-            // Lists the peripheral types that can hang off the bus; how the list is used lies in
-            // BaseModule.
-            ItemTypeAssign(ItemTypeOwner.Peripheral , ItemType.Location , ItemType.UARTCore  ,ItemType.TimerCore ,ItemType.PortCore  ,ItemType.DMACore,ItemType.Clock, ItemType.I2CCore  );
+            // Lists the types that may be right-dragged onto the bus to hang off it.
+            ItemTypeAssign(ItemTypeOwner.Draggable , ItemType.Location , ItemType.UARTCore  ,ItemType.TimerCore ,ItemType.PortCore  ,ItemType.DMACore,ItemType.Clock, ItemType.I2CCore  );
   
             // The shape is redrawn and the region rebuilt on every paint.
             this.Paint += new PaintEventHandler(DataBus_Paint);

@@ -105,7 +105,7 @@ namespace LorreNo.Modules.I2C
             Tag = new SComponentTag(ItemType.I2CCore);
 
             // These are the item types this block lists for itself through ItemTypeAssign.
-            ItemTypeAssign(ItemTypeOwner.Self, ItemType.Location, ItemType.Processor, ItemType.Clock);            
+            ItemTypeAssign(ItemTypeOwner.Draggable, ItemType.Location, ItemType.Processor, ItemType.Clock);            
         }
     }
 }

@@ -173,11 +173,11 @@ namespace LorreNo.Modules.Location
             // the same name.
             _OrderNumber = _Number++;
 
-            // The tag marks this block as a location, while the self type assigned below is
-            // DMACore.
+            // The tag marks this block as a location, while the type that may be dragged onto
+            // it is DMACore.
             Tag = new SComponentTag(ItemType.Location);
 
-            ItemTypeAssign(ItemTypeOwner.Self, ItemType.DMACore);
+            ItemTypeAssign(ItemTypeOwner.Draggable, ItemType.DMACore);
         }
     }    
 }

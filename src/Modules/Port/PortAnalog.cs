@@ -101,9 +101,8 @@ namespace LorreNo.Modules.Port
             //tag
             Tag = new SComponentTag(ItemType.PortAnalog); 
  
-            // Marks ADCCore as the peripheral type attached to this port; what that allows is up
-            // to BaseModule.
-            ItemTypeAssign(ItemTypeOwner.Peripheral, ItemType.ADCCore);
+            // An ADCCore may be right-dragged onto this port to attach it.
+            ItemTypeAssign(ItemTypeOwner.Draggable, ItemType.ADCCore);
 
         }
     }

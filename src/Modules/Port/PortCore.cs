@@ -120,8 +120,8 @@ namespace LorreNo.Modules.Port
 
             //COMPONENT TAG INFO
             this.Tag = new SComponentTag(ItemType.PortCore);
-            // Under Architecture, a port owns analog and digital port items.
-            ItemTypeAssign(ItemTypeOwner.Architecture, ItemType.PortAnalog, ItemType.PortDigital);
+            // Analog and digital port items may be right-dragged onto a port.
+            ItemTypeAssign(ItemTypeOwner.Draggable, ItemType.PortAnalog, ItemType.PortDigital);
             #endregion
         }
 

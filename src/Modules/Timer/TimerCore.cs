@@ -84,7 +84,7 @@ namespace LorreNo.Modules.Timer
 				Tag = new SComponentTag(ItemType.TimerCore);
                 // Registers which item types this core owns; it runs after Tag is set in the
                 // constructor.
-                ItemTypeAssign(ItemTypeOwner.OutInPCU, ItemType.TimerCounter, ItemType.TimerInputCapture, ItemType.TimerPWM, ItemType.Clock);
+                ItemTypeAssign(ItemTypeOwner.Draggable, ItemType.TimerCounter, ItemType.TimerInputCapture, ItemType.TimerPWM, ItemType.Clock);
 				#endregion
 
 				#region On Paint (Draw circle, lines and change control region)

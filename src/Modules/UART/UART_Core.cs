@@ -234,7 +234,7 @@ namespace LorreNo.Modules.UART
             this.Tag = new SComponentTag(ItemType.UARTCore);
 
             // UART owns the RX and TX channels, DMA, a location and a clock.
-            ItemTypeAssign(ItemTypeOwner.UART, ItemType.UARTRx, ItemType.UARTTx, ItemType.DMACore, ItemType.Location, ItemType.Clock);
+            ItemTypeAssign(ItemTypeOwner.Draggable, ItemType.UARTRx, ItemType.UARTTx, ItemType.DMACore, ItemType.Location, ItemType.Clock);
 
 
         }
