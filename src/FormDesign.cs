@@ -184,12 +184,16 @@ namespace LorreNo
             switch (((SolutionExplorerNodeTagInfo)TwSolutionExplorer.SelectedNode.Tag).type)
             {
                 case SolutionExplorerNodeType.Directory:
+                    TwSolutionExplorer.SelectedNode.Expand();
                     break;
                 case SolutionExplorerNodeType.bsp:
+                    OpenBSPFile(TwSolutionExplorer.SelectedNode.Name, fiSelected.FullName);
                     break;
                 case SolutionExplorerNodeType.od:
+                    OpenODFile(TwSolutionExplorer.SelectedNode.Name, fiSelected.FullName);
                     break;
                 case SolutionExplorerNodeType.lorreno:
+                    OpenLorreNoFile(TwSolutionExplorer.SelectedNode.Name, fiSelected.FullName);
                     break;
                 case SolutionExplorerNodeType.cdfg:
                     break;
@@ -227,7 +231,9 @@ namespace LorreNo
 
         private void tsmiExludeFromProject_Click(object sender, EventArgs e)
         {
-
+            tcPages.TabPages.RemoveByKey(TwSolutionExplorer.SelectedNode.Name);
+            TwSolutionExplorer.SelectedNode.Remove();
+            ProjectFilesList.Save(ProjectFilesList, TwSolutionExplorer);
         }
         private void tsmiCut_Click(object sender, EventArgs e)
         {
@@ -266,14 +272,18 @@ namespace LorreNo
             switch (((SolutionExplorerNodeTagInfo)TwSolutionExplorer.SelectedNode.Tag).type)
             {
                 case SolutionExplorerNodeType.Directory:
+                    Directory.Delete(diSelected.FullName, true);
+                    TwSolutionExplorer.SelectedNode.Remove();
+                    ProjectFilesList.Save(ProjectFilesList, TwSolutionExplorer);
                     break;
                 case SolutionExplorerNodeType.bsp:
-                    break;
                 case SolutionExplorerNodeType.od:
-                    break;
                 case SolutionExplorerNodeType.lorreno:
-                    break;
                 case SolutionExplorerNodeType.cdfg:
+                    File.Delete(fiSelected.FullName);
+                    tcPages.TabPages.RemoveByKey(TwSolutionExplorer.SelectedNode.Name);
+                    TwSolutionExplorer.SelectedNode.Remove();
+                    ProjectFilesList.Save(ProjectFilesList, TwSolutionExplorer);
                     break;
             }
         }
@@ -282,14 +292,11 @@ namespace LorreNo
             switch (((SolutionExplorerNodeTagInfo)TwSolutionExplorer.SelectedNode.Tag).type)
             {
                 case SolutionExplorerNodeType.Directory:
-                    break;
                 case SolutionExplorerNodeType.bsp:
-                    break;
                 case SolutionExplorerNodeType.od:
-                    break;
                 case SolutionExplorerNodeType.lorreno:
-                    break;
                 case SolutionExplorerNodeType.cdfg:
+                    TwSolutionExplorer.SelectedNode.BeginEdit();
                     break;
             }
         }

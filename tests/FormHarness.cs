@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using LorreNo;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace LorreNo.Tests
+{
+    /// <summary>
+    /// Drives the main window through its own handlers, in a project folder of its own, and
+    /// answers the message boxes that the handlers show.
+    /// </summary>
+    public sealed class FormHarness : IDisposable
+    {
+        public readonly FormDesign Form = new FormDesign();
+        public readonly string Folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "lorreno-" + Guid.NewGuid().ToString("N"));
+        public readonly List<string> Messages = new List<string>();
+        private readonly Timer closer = new Timer();
+
+        public FormHarness()
+        {
+            Directory.CreateDirectory(Folder);
+            Form.Show();
+            closer.Interval = 50;
+            closer.Tick += delegate
+            {
+                foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+                {
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    if (text != null)
+                    {
+                        Messages.Add((string)text.GetValue(f));
+                        f.Close();
+                    }
+                }
+            };
+            closer.Start();
+        }
+
+        public T Get<T>(string field)
+        {
+            return (T)typeof(FormDesign).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+        }
+
+        public object Call(string method, params object[] args)
+        {
+            try
+            {
+                return typeof(FormDesign).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static).Invoke(Form, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        public void Click(string handler)
+        {
+            Call(handler, Form, EventArgs.Empty);
+        }
+
+        public TreeView Tree { get { return Get<TreeView>("TwSolutionExplorer"); } }
+        public TabControl Pages { get { return Get<TabControl>("tcPages"); } }
+        public string Log { get { return Get<RichTextBox>("rtbxDebug").Text; } }
+        public string ProjectFile { get { return System.IO.Path.Combine(Folder, "demo.prj"); } }
+
+        /// <summary>
+        /// File > New > Project with demo.prj in the harness folder.
+        /// </summary>
+        public void NewProject()
+        {
+            Call("ProjectStart", System.IO.Path.Combine(Folder, "demo"), true);
+            Select(Tree.Nodes[0]);
+        }
+
+        /// <summary>
+        /// Selects a node as a click on it does.
+        /// </summary>
+        public void Select(TreeNode node)
+        {
+            Call("TwSolutionExplorer_NodeMouseClick", Tree, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
+        }
+
+        public TreeNode Node(string text)
+        {
+            foreach (TreeNode n in Tree.Nodes[0].Nodes)
+                if (n.Text == text)
+                    return n;
+            return null;
+        }
+
+        /// <summary>
+        /// Adds a new file to the project and opens it in a tab.
+        /// </summary>
+        public TabPage NewPage(string filename)
+        {
+            Select(Tree.Nodes[0]);
+            Assert.True(Form.FileNew(filename));
+            Select(Node(filename));
+            Click("tsmiOpen_Click");
+            return Pages.SelectedTab;
+        }
+
+        /// <summary>
+        /// Drops a toolbox entry on a page at the given point of the page.
+        /// </summary>
+        public void Drop(TabPage page, ItemType type, int x, int y)
+        {
+            System.Drawing.Point p = page.PointToScreen(new System.Drawing.Point(x, y));
+            DataObject data = new DataObject(new ToolboxItemTagInfo(type));
+            Call("TabPage_DragDrop", page, new DragEventArgs(data, 0, p.X, p.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+        }
+
+        public void Dispose()
+        {
+            closer.Stop();
+            Form.Dispose();
+            try { Directory.Delete(Folder, true); } catch (IOException) { }
+        }
+    }
+
+    static class FormCollectionExtensions
+    {
+        public static IEnumerable<Form> Cast(this FormCollection forms)
+        {
+            foreach (Form f in forms)
+                yield return f;
+        }
+    }
+}
