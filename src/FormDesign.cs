@@ -30,9 +30,10 @@ namespace LorreNo
                 switch (type)
                 {
                     case SolutionExplorerNodeType.Directory:
-                        // Sibling nodes are keyed by parent path + "\" + name, so ContainsKey on
-                        // the parent's Nodes detects a name clash among siblings only.
-                        string path = TwSolutionExplorer.SelectedNode.Parent.FullPath + "\\" + newFilename;
+                        // Sibling nodes are keyed by parent path + name with the backslashes
+                        // removed, so ContainsKey on the parent's Nodes detects a name clash among
+                        // siblings only.
+                        string path = (TwSolutionExplorer.SelectedNode.Parent.FullPath + "\\" + newFilename).Replace("\\", "");
                         if (TwSolutionExplorer.SelectedNode.Parent.Nodes.ContainsKey(path))
                         {
                             MessageBox.Show("This filename has been owned by another file.", "Filename Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -71,7 +72,7 @@ namespace LorreNo
                             // case-sensitive, so "file.OD" is refused as a changed extension.
                             if (extension == Enum.GetName(typeof(SolutionExplorerNodeType), type))
                             {
-                                string path1 = TwSolutionExplorer.SelectedNode.Parent.FullPath + "\\" + newFilename;
+                                string path1 = (TwSolutionExplorer.SelectedNode.Parent.FullPath + "\\" + newFilename).Replace("\\", "");
                                 if (TwSolutionExplorer.SelectedNode.Parent.Nodes.ContainsKey(path1))
                                 {
                                     MessageBox.Show("This filename has been owned by another file.", "Filename Error", MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -21,10 +21,53 @@ namespace LorreNo.Tests
         public readonly List<string> Messages = new List<string>();
         private readonly Timer closer = new Timer();
 
+        /// <summary>
+        /// Runs a test body on one thread that keeps a message loop, where every window of the
+        /// tests is made.
+        /// </summary>
+        public static void Run(Action<FormHarness> body)
+        {
+            Exception failure = null;
+            ui.Invoke((MethodInvoker)delegate
+            {
+                try
+                {
+                    using (FormHarness h = new FormHarness())
+                        body(h);
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+            });
+            if (failure != null)
+                throw new TargetInvocationException(failure);
+        }
+
+        private static readonly Form ui = StartUiThread();
+
+        private static Form StartUiThread()
+        {
+            Form form = null;
+            System.Threading.ManualResetEvent ready = new System.Threading.ManualResetEvent(false);
+            System.Threading.Thread thread = new System.Threading.Thread(delegate ()
+            {
+                form = new Form();
+                form.Load += delegate { ready.Set(); };
+                form.ShowInTaskbar = false;
+                form.Opacity = 0;
+                Application.Run(form);
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(System.Threading.ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+            return form;
+        }
+
         public FormHarness()
         {
             Directory.CreateDirectory(Folder);
-            Form.Show();
             closer.Interval = 50;
             closer.Tick += delegate
             {
@@ -118,6 +161,9 @@ namespace LorreNo.Tests
         public void Dispose()
         {
             closer.Stop();
+            // Pages go first, so that no paint of a page reaches a tab control being disposed.
+            Pages.TabPages.Clear();
+            Application.DoEvents();
             Form.Dispose();
             try { Directory.Delete(Folder, true); } catch (IOException) { }
         }

@@ -1,0 +1,169 @@
+using System.IO;
+using System.Windows.Forms;
+using LorreNo;
+using Xunit;
+
+namespace LorreNo.Tests
+{
+    public class ProjectTests
+    {
+        [Fact]
+        public void NewProjectNewItemsAndFolderAreMadeAndTheTreeComesBackOnOpen()
+        {
+            FormHarness.Run(h =>
+            {
+                h.NewProject();
+                Assert.True(File.Exists(h.ProjectFile));
+                Assert.Equal("demo", h.Tree.Nodes[0].Text);
+
+                Assert.True(h.Form.FileNew("board.bsp"));
+                Assert.True(h.Form.FileNew("ops.od"));
+                Assert.True(h.Form.FileNew("main.lorreno"));
+                Assert.Contains("ArrayOfComponenttype", File.ReadAllText(System.IO.Path.Combine(h.Folder, "demo", "board.bsp")));
+                Assert.True(File.Exists(System.IO.Path.Combine(h.Folder, "demo", "main.lorreno")));
+
+                // A taken name is refused and adds no node.
+                Assert.False(h.Form.FileNew("board.bsp"));
+                Assert.Equal("This filename has been owned by another file.", h.Messages[0]);
+                Assert.Equal(3, h.Tree.Nodes[0].Nodes.Count);
+
+                h.Select(h.Tree.Nodes[0]);
+                h.Click("tsmiNewFolder_Click");
+                Assert.True(Directory.Exists(System.IO.Path.Combine(h.Folder, "demo", "NewFolder")));
+
+                FormHarness reopened = new FormHarness();
+                using (reopened)
+                {
+                    reopened.Call("ProjectStart", h.ProjectFile, false);
+                    TreeNode root = reopened.Tree.Nodes[0];
+                    Assert.Equal("demo", root.Text);
+                    Assert.Equal(new[] { "board.bsp", "ops.od", "main.lorreno", "NewFolder" },
+                        new[] { root.Nodes[0].Text, root.Nodes[1].Text, root.Nodes[2].Text, root.Nodes[3].Text });
+                    Assert.Equal("demoboard.bsp", root.Nodes[0].Name);
+                }
+
+                reopenedRefusesAFileThatIsNotAProject(h);
+            });
+        }
+
+        static void reopenedRefusesAFileThatIsNotAProject(FormHarness h)
+        {
+            h.Call("ProjectStart", System.IO.Path.Combine(h.Folder, "demo", "board.bsp"), false);
+            Assert.Contains("This is not a project file...", h.Messages);
+        }
+
+        [Fact]
+        public void AddNewItemDialogRefusesANameWithoutExtension()
+        {
+            FormHarness.Run(h =>
+            {
+                h.NewProject();
+                FormAddNewItem dialog = new FormAddNewItem();
+                dialog.Owner = h.Form;
+                System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                ((TextBox)typeof(FormAddNewItem).GetField("tbxNewItemName", flags).GetValue(dialog)).Text = "board";
+                typeof(FormAddNewItem).GetMethod("BtnAdd_Click", flags).Invoke(dialog, new object[] { dialog, System.EventArgs.Empty });
+                Assert.Equal("There is no extension", h.Messages[0]);
+                Assert.Empty(h.Tree.Nodes[0].Nodes);
+            });
+        }
+
+        [Fact]
+        public void RenameMovesFilesAndFoldersAndRefusesBadNames()
+        {
+            FormHarness.Run(h =>
+            {
+                h.NewProject();
+                h.Form.FileNew("a.bsp");
+                h.Form.FileNew("b.bsp");
+                string demo = System.IO.Path.Combine(h.Folder, "demo");
+
+                h.Select(h.Node("a.bsp"));
+                Assert.False(h.Form.FilenameEdit("c"));
+                Assert.False(h.Form.FilenameEdit("c.od"));
+                Assert.False(h.Form.FilenameEdit("b.bsp"));
+                Assert.Equal(new[] { "There is no extension", "Extension is not changable", "This filename has been owned by another file." }, h.Messages.ToArray());
+                Assert.True(File.Exists(System.IO.Path.Combine(demo, "a.bsp")));
+
+                Assert.True(h.Form.FilenameEdit("c.bsp"));
+                Assert.False(File.Exists(System.IO.Path.Combine(demo, "a.bsp")));
+                Assert.True(File.Exists(System.IO.Path.Combine(demo, "c.bsp")));
+
+                h.Select(h.Tree.Nodes[0]);
+                h.Click("tsmiNewFolder_Click");
+                h.Select(h.Node("NewFolder"));
+                Assert.True(h.Form.FilenameEdit("Boards"));
+                Assert.True(Directory.Exists(System.IO.Path.Combine(demo, "Boards")));
+            });
+        }
+
+        [Fact]
+        public void DeleteRemovesTheFileAndExcludeKeepsItBothSaveTheProject()
+        {
+            FormHarness.Run(h =>
+            {
+                h.NewProject();
+                h.Form.FileNew("a.bsp");
+                h.Form.FileNew("b.od");
+                string demo = System.IO.Path.Combine(h.Folder, "demo");
+
+                h.Select(h.Node("a.bsp"));
+                h.Click("tsmiDelete_Click");
+                h.Select(h.Node("b.od"));
+                h.Click("tsmiExludeFromProject_Click");
+
+                Assert.Empty(h.Tree.Nodes[0].Nodes);
+                Assert.False(File.Exists(System.IO.Path.Combine(demo, "a.bsp")));
+                Assert.True(File.Exists(System.IO.Path.Combine(demo, "b.od")));
+                string prj = File.ReadAllText(h.ProjectFile);
+                Assert.DoesNotContain("a.bsp", prj);
+                Assert.DoesNotContain("b.od", prj);
+            });
+        }
+
+        [Fact]
+        public void OpenSaveAndCloseATab()
+        {
+            FormHarness.Run(h =>
+            {
+                h.NewProject();
+                TabPage page = h.NewPage("board.bsp");
+                Assert.Equal("board.bsp", page.Text);
+                int tabs = h.Pages.TabCount;
+                h.Click("tsmiOpen_Click");
+                Assert.Equal(tabs, h.Pages.TabCount);
+
+                h.Drop(page, ItemType.Clock, 30, 40);
+                Assert.Equal("board.bsp*", page.Text);
+                h.Click("tsb_SaveAll_Click");
+                Assert.Equal("board.bsp", page.Text);
+                Assert.Contains("<Type>Clock</Type>", File.ReadAllText(System.IO.Path.Combine(h.Folder, "demo", "board.bsp")));
+
+                h.Click("tsbCloseTabPage_Click");
+                Assert.Equal(tabs - 1, h.Pages.TabCount);
+            });
+        }
+
+        [Fact]
+        public void OptionsEditedInTheGridAreSaved()
+        {
+            string file = System.IO.Path.Combine(Application.StartupPath, "Options.opt");
+            string before = File.ReadAllText(file);
+            try
+            {
+                FormHarness.Run(h =>
+                {
+                    h.Click("optionsToolStripMenuItem_Click");
+                    PropertyGrid grid = h.Get<PropertyGrid>("pgProperties");
+                    ((Options)grid.SelectedObject).EditorTextHighlighting = true;
+                    h.Call("pgProperties_PropertyValueChanged", grid, null);
+                    Assert.True(Options.Load().EditorTextHighlighting);
+                });
+            }
+            finally
+            {
+                File.WriteAllText(file, before);
+            }
+        }
+    }
+}
