@@ -205,6 +205,9 @@ namespace LorreNo {
 		/// </summary>
 		private void LorreNoLoad(string filekey, string filename) {
 			ProjectFileLoad(filekey, filename);
+			// The saved root comes back as a plain block; it is replaced, so that Controls["ROOT1"]
+			// finds the root that lists the page's top-level blocks.
+			tcPages.SelectedTab.Controls.RemoveByKey("ROOT1");
 
 			this.rootComponent = new RootModule();
 			this.rootComponent.Name = "ROOT1";

@@ -97,13 +97,22 @@ namespace LorreNo.Tests
             }
             catch (TargetInvocationException e)
             {
-                throw e.InnerException;
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
             }
         }
 
         public void Click(string handler)
         {
             Call(handler, Form, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Whether the control itself is set visible; the windows of the tests are never shown.
+        /// </summary>
+        public static bool Shown(Control c)
+        {
+            return (bool)typeof(Control).GetField("is_visible", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c);
         }
 
         public TreeView Tree { get { return Get<TreeView>("TwSolutionExplorer"); } }
