@@ -1,0 +1,148 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using LorreNo;
+using Xunit;
+
+namespace LorreNo.Tests
+{
+    public class BoardTests
+    {
+        static readonly ItemType[] Hardware = {
+            ItemType.PortCore, ItemType.PortDigital, ItemType.PortAnalog, ItemType.ADCCore,
+            ItemType.TimerCore, ItemType.TimerCounter, ItemType.TimerInputCapture, ItemType.TimerPWM,
+            ItemType.UARTCore, ItemType.UARTRx, ItemType.UARTTx, ItemType.I2CCore, ItemType.DMACore,
+            ItemType.CANCore, ItemType.CANTransmitter, ItemType.Processor, ItemType.Clock,
+            ItemType.Location, ItemType.DataBus };
+
+        static BaseModule Of(TabPage page, ItemType type)
+        {
+            foreach (Control c in page.Controls)
+                if (c.Tag != null && ((BaseModule)c).Serialize().Type == type)
+                    return (BaseModule)c;
+            return null;
+        }
+
+        static void Link(FormHarness h, BaseModule dragged, BaseModule target)
+        {
+            typeof(FormDesign).GetField("bmDragging", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(h.Form, dragged);
+            h.Call("Component_DragDrop", target, new DragEventArgs(new DataObject("dummy"), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
+        }
+
+        [Fact]
+        public void PagesTakeOnlyTheirOwnKindOfBlock()
+        {
+            FormHarness.Run(h =>
+            {
+                h.NewProject();
+                TabPage od = h.NewPage("ops.od");
+                h.Drop(od, ItemType.PortCore, 10, 10);
+                Assert.Empty(od.Controls);
+                Assert.Equal("ops.od", od.Text);
+                h.Drop(od, ItemType.OperatorDefinition, 10, 10);
+                Assert.IsType<OperatorDefinition>(od.Controls[0]);
+
+                TabPage bsp = h.NewPage("board.bsp");
+                h.Drop(bsp, ItemType.General, 10, 10);
+                Assert.Empty(bsp.Controls);
+                Assert.Equal("board.bsp", bsp.Text);
+                foreach (ItemType type in Hardware)
+                    h.Drop(bsp, type, 10, 10);
+                Assert.Equal(Hardware.Length, bsp.Controls.Count);
+                Assert.Equal("board.bsp*", bsp.Text);
+                Assert.Same(bsp.Controls[Hardware.Length - 1], h.Get<PropertyGrid>("pgProperties").SelectedObject);
+            });
+        }
+
+        [Fact]
+        public void LinkedBoardComesBackAndItsLocationsAndFunctionsServeTheProject()
+        {
+            SelectedBSP.DefinedComponents.Clear();
+            FormHarness.Run(h =>
+            {
+                h.NewProject();
+                TabPage bsp = h.NewPage("board.bsp");
+                foreach (ItemType type in new[] { ItemType.UARTCore, ItemType.UARTRx, ItemType.DMACore, ItemType.Location, ItemType.TimerCore, ItemType.Clock, ItemType.TimerPWM })
+                    h.Drop(bsp, type, 10, 10);
+                BaseModule uart = Of(bsp, ItemType.UARTCore), timer = Of(bsp, ItemType.TimerCore);
+                LorreNo.Modules.Location.MemoryLocation location = (LorreNo.Modules.Location.MemoryLocation)Of(bsp, ItemType.Location);
+                location.mSize.Size = 64;
+                ((LorreNo.Modules.Timer.TimerPWM)Of(bsp, ItemType.TimerPWM)).OutputFrequency.Value = 50;
+                Link(h, Of(bsp, ItemType.UARTRx), uart);
+                Link(h, Of(bsp, ItemType.DMACore), location);
+                Link(h, location, uart);
+                Link(h, Of(bsp, ItemType.Clock), timer);
+
+                // A hardware library gives the timer its function.
+                HwLibrary library = new HwLibrary();
+                HwLibraryItem item = new HwLibraryItem();
+                item.Name = timer.Name;
+                item.Cycle = 7;
+                FunctionType tick = new FunctionType();
+                tick.refName = "tick";
+                item.Functions.Add(tick);
+                library.HwLibraryItems.Add(item);
+                string hwl = System.IO.Path.Combine(h.Folder, "lib.hwl");
+                HwLibrary.Save(library, hwl);
+                HwLibraryPath path = new HwLibraryPath();
+                path.Path = hwl;
+                h.Get<ProjectFilesList>("ProjectFilesList").ProjectProperties.HwLibraryList.Add(path);
+                h.Select(h.Node("board.bsp"));
+                h.Click("tsmiApplyHWL_Click");
+                Assert.Equal(7, timer.Cycle);
+
+                h.Click("tsb_SaveAll_Click");
+                h.Click("tsbCloseTabPage_Click");
+                h.Click("tsmiOpen_Click");
+                bsp = h.Pages.SelectedTab;
+                uart = Of(bsp, ItemType.UARTCore);
+                timer = Of(bsp, ItemType.TimerCore);
+                location = (LorreNo.Modules.Location.MemoryLocation)Of(bsp, ItemType.Location);
+                Assert.Equal(Of(bsp, ItemType.UARTRx).Name, uart.NameGet(Structure.Receiver));
+                Assert.Equal(Of(bsp, ItemType.DMACore).Name, location.NameGet(Structure.Bridge));
+                Assert.Equal(64, location.mSize.Size);
+                Assert.Equal(50, ((LorreNo.Modules.Timer.TimerPWM)Of(bsp, ItemType.TimerPWM)).OutputFrequency.Value);
+                InterfaceCore point = (InterfaceCore)bsp.Controls[timer.NameGet(Structure.Interface)];
+                Assert.Equal(Of(bsp, ItemType.Clock).Name, point.NameGet(Structure.To));
+                Assert.Equal(uart.NameGet(Structure.Interface), location.NameGet(Structure.Interface));
+
+                h.Click("setAsProjectBSPFileToolStripMenuItem_Click");
+                Assert.Equal(location.Text, SelectedBSP.DefinedLocations[0].Name);
+                Assert.Equal("tick", SelectedBSP.DefinedFunctions[0].refName);
+                Assert.NotNull(h.Call("ReferenceGet", "tick", ItemType.BSPElement));
+                Assert.Equal(location.Text, new GeneralType().Location);
+            });
+            SelectedBSP.DefinedComponents.Clear();
+        }
+
+        [Fact]
+        public void ProjectOperatorsFillOneToolboxCategory()
+        {
+            FormHarness.Run(h =>
+            {
+                h.NewProject();
+                TabPage od = h.NewPage("ops.od");
+                h.Drop(od, ItemType.OperatorDefinition, 10, 10);
+                h.Drop(od, ItemType.OperatorDefinition, 10, 100);
+                ((OperatorDefinition)od.Controls[0]).OpName = "ADD";
+                ((OperatorDefinition)od.Controls[1]).OpName = "MUL";
+                h.Click("tsb_SaveAll_Click");
+
+                h.Select(h.Node("ops.od"));
+                h.Click("tsmiSetODFile_Click");
+                h.Click("tsmiSetODFile_Click");
+
+                Assert.Equal(new[] { "ADD", "MUL" }, new[] { SelectedOD.DefinedOperators[0].OpName, SelectedOD.DefinedOperators[1].OpName });
+                ToolStrip toolbox = h.Get<ToolStrip>("tsToolbox");
+                List<string> headers = new List<string>();
+                foreach (ToolStripItem i in toolbox.Items)
+                    if (i.Font.Bold)
+                        headers.Add(i.Text);
+                Assert.Single(headers.FindAll(t => t == "Operators"));
+                Assert.Equal("Operators", toolbox.Items[toolbox.Items.Count - 3].Text);
+                Assert.Equal(ItemType.OpRef, ((ToolboxItemTagInfo)toolbox.Items[toolbox.Items.Count - 1].Tag).type);
+            });
+            SelectedOD.DefinedOperators.Clear();
+        }
+    }
+}
