@@ -691,9 +691,10 @@ namespace LorreNo
         private void tsb_BuildCDFG_Click(object sender, EventArgs e)
         {
             // Name is the file key, so only tabs for .lorreno files start a data-flow graph build.
+            // The file is named after the title without its unsaved mark.
             if (tcPages.SelectedTab.Name.EndsWith("lorreno"))
             {
-                CDFGJob(tcPages.SelectedTab.Text);
+                CDFGJob(tcPages.SelectedTab.Text.TrimEnd('*'));
             }
         }
 

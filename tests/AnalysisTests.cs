@@ -124,7 +124,7 @@ namespace LorreNo.Tests
 
                 h.Pages.SelectedTab = page;
                 h.Click("tsb_BuildCDFG_Click");
-                string cdfg = File.ReadAllText(System.IO.Path.Combine(h.Folder, page.Text + ".cdfg"));
+                string cdfg = File.ReadAllText(System.IO.Path.Combine(h.Folder, "main.lorreno.cdfg"));
                 Assert.Contains("<Name>" + i.Name + "</Name>", cdfg);
                 Assert.Contains("<ResourceScheduleResultNameList>", cdfg);
             });
