@@ -39,7 +39,7 @@ namespace LorreNo
         }
 
         #region Saved Properties
-        [ModuleData]
+        [ModuleData, Browsable(false)]
         public new string Name
         {
             get { return base.Name; }

@@ -487,8 +487,9 @@ namespace LorreNo
         {
             ToolStripItem button = (ToolStripItem)sender;  
             // The item's ToolboxItemTagInfo is the drag payload, so drop handlers on the tab pages
-            // receive that object with a Copy effect.
-            button.DoDragDrop((ToolboxItemTagInfo)button.Tag, DragDropEffects.Copy);
+            // receive that object with a Copy effect. The drag is started by the item's tool
+            // strip, since under Mono an item's own DoDragDrop returns without dragging.
+            button.Owner.DoDragDrop((ToolboxItemTagInfo)button.Tag, DragDropEffects.Copy);
         }
 
         private void tsbTemplateHeader_Click(object sender, EventArgs e)

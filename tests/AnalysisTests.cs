@@ -9,14 +9,6 @@ namespace LorreNo.Tests
 {
     public class AnalysisTests
     {
-        static BaseModule Named(TabPage page, string prefix)
-        {
-            foreach (Control c in page.Controls)
-                if (c.Name.StartsWith(prefix) && c.Name != "ROOT1")
-                    return (BaseModule)c;
-            return null;
-        }
-
         static OperandType General()
         {
             OperandType o = new OperandType();
@@ -51,10 +43,10 @@ namespace LorreNo.Tests
                 ((GeneralModule)page.Controls[page.Controls.Count - 1]).General.refName = name;
             }
             h.Drop(page, ItemType.Function, 10, 10);
-            BaseModule f = Named(page, "F");
-            typeof(FormDesign).GetField("expandedComponent", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(h.Form, f);
+            BaseModule f = FormHarness.Block(page, "F");
+            h.Set("expandedComponent", f);
             h.Drop(page, ItemType.If, 100, 10);
-            f.NameAssign(Structure.ExpandedListFirst, Named(page, "IF"));
+            f.NameAssign(Structure.ExpandedListFirst, FormHarness.Block(page, "IF"));
             return page;
         }
 
@@ -63,7 +55,7 @@ namespace LorreNo.Tests
         /// </summary>
         static void Type(FormHarness h, BaseModule block, string lines)
         {
-            h.Call("Component_MouseDown", block, new MouseEventArgs(MouseButtons.Middle, 1, 0, 0, 0));
+            h.ClickBlock(block);
             RichTextBox editor = h.Get<RichTextBox>("rtbxEditor");
             editor.Text = editor.Lines[0] + "\n" + lines;
             editor.SelectionStart = editor.Text.Length;
@@ -76,7 +68,7 @@ namespace LorreNo.Tests
             FormHarness.Run(h =>
             {
                 TabPage page = DesignWithAdd(h);
-                BaseModule i = Named(page, "IF");
+                BaseModule i = FormHarness.Block(page, "IF");
 
                 Type(h, i, "x.ADD(a,b);\nb.ADD(x,a);");
                 Assert.Contains("correct format", h.Log);
@@ -105,7 +97,7 @@ namespace LorreNo.Tests
             FormHarness.Run(h =>
             {
                 TabPage page = DesignWithAdd(h);
-                BaseModule f = Named(page, "F"), i = Named(page, "IF");
+                BaseModule f = FormHarness.Block(page, "F"), i = FormHarness.Block(page, "IF");
                 Type(h, i, "x.ADD(a,b);\nb.ADD(x,a);");
 
                 h.Click("tsbResourceScheduler_Click");
@@ -113,7 +105,7 @@ namespace LorreNo.Tests
                 Assert.Equal(4, i.CycleExpression);
                 Assert.Equal(2, i.MultipleExpressions[1][0].TimeStart);
 
-                h.Call("Component_MouseDown", f, new MouseEventArgs(MouseButtons.Middle, 1, 0, 0, 0));
+                h.ClickBlock(f);
                 h.Click("tsbReferenceTable_Click");
                 Assert.Equal(f.Text + ".rr", h.Pages.TabPages["resRef"].Text);
                 Assert.StartsWith("0\n1\n\tADD,2,1", h.Log);

@@ -23,12 +23,6 @@ namespace LorreNo.Tests
             return null;
         }
 
-        static void Link(FormHarness h, BaseModule dragged, BaseModule target)
-        {
-            typeof(FormDesign).GetField("bmDragging", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(h.Form, dragged);
-            h.Call("Component_DragDrop", target, new DragEventArgs(new DataObject("dummy"), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
-        }
-
         [Fact]
         public void PagesTakeOnlyTheirOwnKindOfBlock()
         {
@@ -68,10 +62,10 @@ namespace LorreNo.Tests
                 LorreNo.Modules.Location.MemoryLocation location = (LorreNo.Modules.Location.MemoryLocation)Of(bsp, ItemType.Location);
                 location.mSize.Size = 64;
                 ((LorreNo.Modules.Timer.TimerPWM)Of(bsp, ItemType.TimerPWM)).OutputFrequency.Value = 50;
-                Link(h, Of(bsp, ItemType.UARTRx), uart);
-                Link(h, Of(bsp, ItemType.DMACore), location);
-                Link(h, location, uart);
-                Link(h, Of(bsp, ItemType.Clock), timer);
+                h.Link(Of(bsp, ItemType.UARTRx), uart, 0);
+                h.Link(Of(bsp, ItemType.DMACore), location, 0);
+                h.Link(location, uart, 0);
+                h.Link(Of(bsp, ItemType.Clock), timer, 0);
 
                 // A hardware library gives the timer its function.
                 HwLibrary library = new HwLibrary();

@@ -89,6 +89,11 @@ namespace LorreNo.Tests
             return (T)typeof(FormDesign).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
         }
 
+        public void Set(string field, object value)
+        {
+            typeof(FormDesign).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Form, value);
+        }
+
         public object Call(string method, params object[] args)
         {
             try
@@ -165,6 +170,48 @@ namespace LorreNo.Tests
             System.Drawing.Point p = page.PointToScreen(new System.Drawing.Point(x, y));
             DataObject data = new DataObject(new ToolboxItemTagInfo(type));
             Call("TabPage_DragDrop", page, new DragEventArgs(data, 0, p.X, p.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+        }
+
+        /// <summary>
+        /// The first block on the page whose name starts so, other than the page's root.
+        /// </summary>
+        public static BaseModule Block(TabPage page, string prefix)
+        {
+            foreach (Control c in page.Controls)
+                if (c.Name.StartsWith(prefix) && c.Name != "ROOT1")
+                    return (BaseModule)c;
+            return null;
+        }
+
+        /// <summary>
+        /// Makes the block the expanded one, as a Shift-click on it does.
+        /// </summary>
+        public void Expand(BaseModule block)
+        {
+            Set("expandedComponent", block);
+            Call("ExpandedContents");
+        }
+
+        public void Press(Keys key)
+        {
+            Call("tcPages_KeyDown", Pages, new KeyEventArgs(key));
+        }
+
+        /// <summary>
+        /// A click on a block that starts no drag.
+        /// </summary>
+        public void ClickBlock(BaseModule block)
+        {
+            Call("Component_MouseDown", block, new MouseEventArgs(MouseButtons.Middle, 1, 0, 0, 0));
+        }
+
+        /// <summary>
+        /// Drops a block right-dragged from the page onto another, with the given key state.
+        /// </summary>
+        public void Link(BaseModule dragged, BaseModule target, int keyState)
+        {
+            Set("bmDragging", dragged);
+            Call("Component_DragDrop", target, new DragEventArgs(new DataObject("dummy"), keyState, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
         }
 
         public void Dispose()
