@@ -45,6 +45,14 @@ namespace LorreNo.Tests
                 Assert.Equal(Hardware.Length, bsp.Controls.Count);
                 Assert.Equal("board.bsp*", bsp.Text);
                 Assert.Same(bsp.Controls[Hardware.Length - 1], h.Get<PropertyGrid>("pgProperties").SelectedObject);
+
+                // Every kind of block is saved and comes back.
+                h.Click("tsb_SaveAll_Click");
+                h.Click("tsbCloseTabPage_Click");
+                h.Select(h.Node("board.bsp"));
+                h.Click("tsmiOpen_Click");
+                foreach (ItemType type in Hardware)
+                    Assert.NotNull(Of(h.Pages.SelectedTab, type));
             });
         }
 

@@ -40,6 +40,18 @@ namespace LorreNo.Tests
                 h.Click("tsbGoToUpperComponent_Click");
                 Assert.True(FormHarness.Shown(f) && FormHarness.Shown(FormHarness.Block(page, "G")));
                 Assert.False(FormHarness.Shown(i));
+
+                // Every kind of design block is saved and comes back.
+                h.Drop(page, ItemType.Array, 10, 150);
+                h.Expand(f);
+                h.Drop(page, ItemType.Loop, 200, 80);
+                h.Drop(page, ItemType.ElseIf, 200, 150);
+                h.Click("tsb_SaveAll_Click");
+                h.Click("tsbCloseTabPage_Click");
+                h.Select(h.Node("main.lorreno"));
+                h.Click("tsmiOpen_Click");
+                foreach (string prefix in new[] { "F", "G", "A", "IF", "L", "ELIF" })
+                    Assert.NotNull(FormHarness.Block(h.Pages.SelectedTab, prefix));
             });
         }
 
