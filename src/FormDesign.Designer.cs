@@ -630,6 +630,8 @@ namespace LorreNo
 			this.tsmiExistingItem,
 			this.tsmiNewFolder});
 			this.cmsProjectAdd.Name = "cmsProjectAdd";
+			// The menus close before the item's dialog opens; under Mono they stay open otherwise.
+			this.cmsProjectAdd.ItemClicked += delegate { this.cmsProject.Close(); this.cmsDirectory.Close(); };
 			this.cmsProjectAdd.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.cmsProjectAdd_ItemClicked);
 			this.tsmiNewItem.Text = "New Item...";
 			this.tsmiExistingItem.Text = "Existing Item...";
@@ -730,8 +732,11 @@ namespace LorreNo
 			this.toolStripMenuItem12,
 			this.toolStripMenuItem13});
 			this.cmsDirectory.Name = "cmsDirectory";
-			this.toolStripMenuItem8.DropDown = this.cmsProjectAdd;
 			this.toolStripMenuItem8.Text = "Add";
+			// Both Add items share cmsProjectAdd: the menu that opens takes it, so that a click in it
+			// closes that menu.
+			this.cmsDirectory.Opening += delegate { this.toolStripMenuItem8.DropDown = this.cmsProjectAdd; };
+			this.cmsProject.Opening += delegate { this.tsmiAdd.DropDown = this.cmsProjectAdd; };
 			this.toolStripMenuItem10.Text = "Cut";
 			this.toolStripMenuItem10.Click += new System.EventHandler(this.tsmiCut_Click);
 			this.toolStripMenuItem11.Text = "Copy";
