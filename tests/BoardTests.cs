@@ -47,10 +47,7 @@ namespace LorreNo.Tests
                 Assert.Same(bsp.Controls[Hardware.Length - 1], h.Get<PropertyGrid>("pgProperties").SelectedObject);
 
                 // Every kind of block is saved and comes back.
-                h.Click("tsb_SaveAll_Click");
-                h.Click("tsbCloseTabPage_Click");
-                h.Select(h.Node("board.bsp"));
-                h.Click("tsmiOpen_Click");
+                h.Reopen("board.bsp");
                 foreach (ItemType type in Hardware)
                     Assert.NotNull(Of(h.Pages.SelectedTab, type));
             });
@@ -93,10 +90,7 @@ namespace LorreNo.Tests
                 h.Click("tsmiApplyHWL_Click");
                 Assert.Equal(7, timer.Cycle);
 
-                h.Click("tsb_SaveAll_Click");
-                h.Click("tsbCloseTabPage_Click");
-                h.Click("tsmiOpen_Click");
-                bsp = h.Pages.SelectedTab;
+                bsp = h.Reopen("board.bsp");
                 uart = Of(bsp, ItemType.UARTCore);
                 timer = Of(bsp, ItemType.TimerCore);
                 location = (LorreNo.Modules.Location.MemoryLocation)Of(bsp, ItemType.Location);

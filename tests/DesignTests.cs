@@ -46,10 +46,7 @@ namespace LorreNo.Tests
                 h.Expand(f);
                 h.Drop(page, ItemType.Loop, 200, 80);
                 h.Drop(page, ItemType.ElseIf, 200, 150);
-                h.Click("tsb_SaveAll_Click");
-                h.Click("tsbCloseTabPage_Click");
-                h.Select(h.Node("main.lorreno"));
-                h.Click("tsmiOpen_Click");
+                h.Reopen("main.lorreno");
                 foreach (string prefix in new[] { "F", "G", "A", "IF", "L", "ELIF" })
                     Assert.NotNull(FormHarness.Block(h.Pages.SelectedTab, prefix));
             });
@@ -88,11 +85,7 @@ namespace LorreNo.Tests
                 h.Press(Keys.F);
                 h.Link(ex, i, 0);
 
-                h.Click("tsb_SaveAll_Click");
-                h.Click("tsbCloseTabPage_Click");
-                h.Select(h.Node("main.lorreno"));
-                h.Click("tsmiOpen_Click");
-                page = h.Pages.SelectedTab;
+                page = h.Reopen("main.lorreno");
                 BaseModule i2 = FormHarness.Block(page, "IF");
                 Assert.Equal(new[] { el.Name, ex.Name }, new[] { i2.NameGet(Structure.Stepper), i2.NameGet(Structure.Following) });
                 Assert.Equal(f.Name, i2.NameGet(Structure.BlockOwner));

@@ -163,6 +163,18 @@ namespace LorreNo.Tests
         }
 
         /// <summary>
+        /// Saves all, closes the current tab and opens the file again from the tree.
+        /// </summary>
+        public TabPage Reopen(string filename)
+        {
+            Click("tsb_SaveAll_Click");
+            Click("tsbCloseTabPage_Click");
+            Select(Node(filename));
+            Click("tsmiOpen_Click");
+            return Pages.SelectedTab;
+        }
+
+        /// <summary>
         /// Drops a toolbox entry on a page at the given point of the page.
         /// </summary>
         public void Drop(TabPage page, ItemType type, int x, int y)
