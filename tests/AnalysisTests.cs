@@ -140,28 +140,31 @@ namespace LorreNo.Tests
         [Fact]
         public void EvalJoinsTheBodyAndTheStepperWithTheFollowingBlockWeightedByProbability()
         {
-            IfModule i = new IfModule();
-            ExpressionsModule body = Lasting(3), following = Lasting(1);
-            ElseModule el = new ElseModule();
-            el.MultipleExpressions = Lasting(4).MultipleExpressions;
-            el.UpdateRefList();
-            Panel page = new Panel();
-            page.Controls.AddRange(new BaseModule[] { i, body, el, following });
-            i.NameAssign(Structure.ExpandedListFirst, body);
-            i.NameAssign(Structure.Stepper, el);
-            i.NameAssign(Structure.Following, following);
-            i.MultipleExpressions = Lasting(2).MultipleExpressions;
-            i.UpdateRefList();
+            FormHarness.OnUiThread(() =>
+            {
+                IfModule i = new IfModule();
+                ExpressionsModule body = Lasting(3), following = Lasting(1);
+                ElseModule el = new ElseModule();
+                el.MultipleExpressions = Lasting(4).MultipleExpressions;
+                el.UpdateRefList();
+                Panel page = new Panel();
+                page.Controls.AddRange(new BaseModule[] { i, body, el, following });
+                i.NameAssign(Structure.ExpandedListFirst, body);
+                i.NameAssign(Structure.Stepper, el);
+                i.NameAssign(Structure.Following, following);
+                i.MultipleExpressions = Lasting(2).MultipleExpressions;
+                i.UpdateRefList();
 
-            List<string> blocks = new List<string>();
-            ExecResult r = FormDesign.Eval(i, blocks);
+                List<string> blocks = new List<string>();
+                ExecResult r = FormDesign.Eval(i, blocks);
 
-            Assert.Equal(new[] { i.Name, body.Name, el.Name, following.Name }, blocks.ToArray());
-            Assert.Equal(2, r.PathList.Count);
-            Assert.Equal(new[] { i.Name, body.Name, following.Name }, r.PathList[0].ToArray());
-            Assert.Equal(new[] { i.Name, el.Name, following.Name }, r.PathList[1].ToArray());
-            // Body 3 at 50% gives 2, the Else 4 at the other 50% gives 2; each adds 1 and the If's 2.
-            Assert.Equal(new[] { 5, 5 }, r.TimeList.ToArray());
+                Assert.Equal(new[] { i.Name, body.Name, el.Name, following.Name }, blocks.ToArray());
+                Assert.Equal(2, r.PathList.Count);
+                Assert.Equal(new[] { i.Name, body.Name, following.Name }, r.PathList[0].ToArray());
+                Assert.Equal(new[] { i.Name, el.Name, following.Name }, r.PathList[1].ToArray());
+                // Body 3 at 50% gives 2, the Else 4 at the other 50% gives 2; each adds 1 and the If's 2.
+                Assert.Equal(new[] { 5, 5 }, r.TimeList.ToArray());
+            });
         }
     }
 }

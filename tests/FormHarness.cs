@@ -22,18 +22,29 @@ namespace LorreNo.Tests
         private readonly Timer closer = new Timer();
 
         /// <summary>
-        /// Runs a test body on one thread that keeps a message loop, where every window of the
-        /// tests is made.
+        /// Runs a test body with a harness of its own on the tests' window thread.
         /// </summary>
         public static void Run(Action<FormHarness> body)
+        {
+            OnUiThread(delegate
+            {
+                using (FormHarness h = new FormHarness())
+                    body(h);
+            });
+        }
+
+        /// <summary>
+        /// Runs a test body on one thread that keeps a message loop, where every window and
+        /// block of the tests is made: Mono's X11 driver hangs when two threads make controls.
+        /// </summary>
+        public static void OnUiThread(Action body)
         {
             Exception failure = null;
             ui.Invoke((MethodInvoker)delegate
             {
                 try
                 {
-                    using (FormHarness h = new FormHarness())
-                        body(h);
+                    body();
                 }
                 catch (Exception e)
                 {

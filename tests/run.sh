@@ -4,7 +4,9 @@
 cd "$(dirname "$0")"
 dotnet build LorreNo.Tests.csproj -nologo -v q || exit 1
 out=bin/Debug/net48
-MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono $out/xunit.console.exe $out/LorreNo.Tests.dll -noshadow -parallel none | tee /tmp/lorreno-tests.log
+# The tests run in the runner's own domain, so that the summary is printed before Mono shuts the
+# windows down; a run that hangs is stopped after 20 minutes and counts as failed.
+MONO_IOMAP=all timeout 1200 xvfb-run -a -s "-screen 0 1280x1024x24" mono $out/xunit.console.exe $out/LorreNo.Tests.dll -noshadow -noappdomain -parallel none | tee /tmp/lorreno-tests.log
 total=$(grep -o 'Total: [0-9]*' /tmp/lorreno-tests.log | tail -1 | grep -o '[0-9]*')
 failed=$(grep -o 'Failed: [0-9]*' /tmp/lorreno-tests.log | tail -1 | grep -o '[0-9]*')
 errors=$(grep -o 'Errors: [0-9]*' /tmp/lorreno-tests.log | tail -1 | grep -o '[0-9]*')
