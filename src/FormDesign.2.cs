@@ -336,6 +336,8 @@ namespace LorreNo {
 				// After removal, an index equal to the new count means the last tab was closed, so
 				// the previous one is selected. For example, closing index 2 of 3 selects index 1.
 				int seltabIndex = tcPages.TabPages.IndexOf(tcPages.SelectedTab);
+				// The focus leaves the closing page first: Mono fails to move it off a removed page.
+				tcPages.Focus();
 				tcPages.TabPages.Remove(tcPages.SelectedTab);
 				if(seltabIndex == tcPages.TabPages.Count) {
 					tcPages.SelectTab(seltabIndex - 1);
@@ -346,6 +348,7 @@ namespace LorreNo {
 				tcPages.SelectedTab.Hide();
 			} else {
 				int seltabIndex = tcPages.TabPages.IndexOf(tcPages.SelectedTab);
+				tcPages.Focus();
 				tcPages.TabPages.Remove(tcPages.SelectedTab);
 				if(seltabIndex == tcPages.TabPages.Count) {
 					tcPages.SelectTab(seltabIndex - 1);

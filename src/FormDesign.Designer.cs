@@ -1198,6 +1198,7 @@ namespace LorreNo
 
 						TwSolutionExplorer.SelectedNode.Nodes.Add(node);
 						TwSolutionExplorer.SelectedNode.LastNode.Name = (TwSolutionExplorer.SelectedNode.FullPath + "\\" + existingFilename).Replace("\\", "");
+						ProjectFilesList.Save(ProjectFilesList, TwSolutionExplorer);
 					}
 					catch (Exception ex)
 					{

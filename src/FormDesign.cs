@@ -85,6 +85,7 @@ namespace LorreNo
                                     {
                                         TabPage selectedTabPage = tcPages.TabPages[TwSolutionExplorer.SelectedNode.Name];
                                         selectedTabPage.Name = path1;
+                                        selectedTabPage.ToolTipText = fiSelected.Directory.FullName + "\\" + newFilename;
                                         // A trailing "*" marks unsaved edits and is carried over
                                         // to the new title.
                                         if (selectedTabPage.Text.EndsWith("*"))
@@ -127,7 +128,10 @@ namespace LorreNo
                     default:
                         return false;
                 }
-                // True lets the tree keep the new label.
+                // The project file is saved with the new name; the tree takes the label only after
+                // this returns, so the node is given it first. True lets the tree keep it.
+                TwSolutionExplorer.SelectedNode.Text = newFilename;
+                ProjectFilesList.Save(ProjectFilesList, TwSolutionExplorer);
                 return true;
             }
             else

@@ -30,6 +30,10 @@ namespace LorreNo.Tests
                 h.Select(h.Tree.Nodes[0]);
                 h.Click("tsmiNewFolder_Click");
                 Assert.True(Directory.Exists(System.IO.Path.Combine(h.Folder, "demo", "NewFolder")));
+                string extra = System.IO.Path.Combine(h.Folder, "extra.od");
+                File.WriteAllText(extra, "");
+                h.Select(h.Tree.Nodes[0]);
+                h.Call("FileExistingAdd", extra);
 
                 FormHarness reopened = new FormHarness();
                 using (reopened)
@@ -37,8 +41,8 @@ namespace LorreNo.Tests
                     reopened.Call("ProjectStart", h.ProjectFile, false);
                     TreeNode root = reopened.Tree.Nodes[0];
                     Assert.Equal("demo", root.Text);
-                    Assert.Equal(new[] { "board.bsp", "ops.od", "main.lorreno", "NewFolder" },
-                        new[] { root.Nodes[0].Text, root.Nodes[1].Text, root.Nodes[2].Text, root.Nodes[3].Text });
+                    Assert.Equal(new[] { "board.bsp", "ops.od", "main.lorreno", "NewFolder", "extra.od" },
+                        new[] { root.Nodes[0].Text, root.Nodes[1].Text, root.Nodes[2].Text, root.Nodes[3].Text, root.Nodes[4].Text });
                     Assert.Equal("demoboard.bsp", root.Nodes[0].Name);
                 }
 
@@ -74,8 +78,8 @@ namespace LorreNo.Tests
             FormHarness.Run(h =>
             {
                 h.NewProject();
-                h.Form.FileNew("a.bsp");
                 h.Form.FileNew("b.bsp");
+                TabPage page = h.NewPage("a.bsp");
                 string demo = System.IO.Path.Combine(h.Folder, "demo");
 
                 h.Select(h.Node("a.bsp"));
@@ -88,12 +92,20 @@ namespace LorreNo.Tests
                 Assert.True(h.Form.FilenameEdit("c.bsp"));
                 Assert.False(File.Exists(System.IO.Path.Combine(demo, "a.bsp")));
                 Assert.True(File.Exists(System.IO.Path.Combine(demo, "c.bsp")));
+                Assert.Contains("c.bsp", File.ReadAllText(h.ProjectFile));
+                Assert.DoesNotContain("a.bsp", File.ReadAllText(h.ProjectFile));
+                // The open page is saved under its new name.
+                h.Drop(page, ItemType.Clock, 30, 40);
+                h.Click("tsb_SaveAll_Click");
+                Assert.Contains("<Type>Clock</Type>", File.ReadAllText(System.IO.Path.Combine(demo, "c.bsp")));
+                Assert.False(File.Exists(System.IO.Path.Combine(demo, "a.bsp")));
 
                 h.Select(h.Tree.Nodes[0]);
                 h.Click("tsmiNewFolder_Click");
                 h.Select(h.Node("NewFolder"));
                 Assert.True(h.Form.FilenameEdit("Boards"));
                 Assert.True(Directory.Exists(System.IO.Path.Combine(demo, "Boards")));
+                Assert.Contains("Boards", File.ReadAllText(h.ProjectFile));
             });
         }
 
