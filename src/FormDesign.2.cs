@@ -115,6 +115,8 @@ namespace LorreNo {
 						ComponentEventsSet(oper);
                         oper.SetBounds(oper.Bounds.X + 200, oper.Bounds.Y, oper.Bounds.Width, oper.Bounds.Height);
 						((TabPage)sender).Controls.Add(oper);
+						if(!tcPages.SelectedTab.Text.EndsWith("*"))
+							tcPages.SelectedTab.Text += "*";
 					}
 				}
 			}
@@ -278,8 +280,8 @@ namespace LorreNo {
 
 		private void BSPSave(string fileKey, string filename) {
 			ProjectFileSerialize(fileKey, filename);
-			// The selected BSP's locations are rebuilt from the open tab only when the saved file
-			// is the one currently assigned.
+			// The selected BSP's components, and so its locations, are rebuilt from the open tab
+			// only when the saved file is the one currently assigned.
 			if(SelectedBSP.Filekey == fileKey) {
 				BSPAssignUpdate(SelectedBSP.Filekey);
 			}
@@ -287,12 +289,10 @@ namespace LorreNo {
 
 		private void BSPAssignUpdate(string filekey) {
 			// The list is cleared first, so it stays empty when the tab is not open.
-			SelectedBSP.DefinedLocations.Clear();
+			SelectedBSP.DefinedComponents.Clear();
 			if(tcPages.TabPages.ContainsKey(filekey)) {
 				foreach(BaseModule module in tcPages.TabPages[filekey].Controls) {
-					if(((SComponentTag)module.Tag).type == ItemType.Location) {
-						SelectedBSP.DefinedLocations.AddLocation((LorreNo.Modules.Location.MemoryLocation)module);
-					}
+					SelectedBSP.DefinedComponents.Add(module);
 				}
 			}
 		}
@@ -468,6 +468,7 @@ namespace LorreNo {
 			Component.DragEnter += new DragEventHandler(Component_DragEnter);
 			Component.DragDrop += new DragEventHandler(Component_DragDrop);
 			Component.MouseDown += new MouseEventHandler(Component_MouseDown);
+			Component.AllowDrop = true;
 		}
 
 		private void Component_DragDrop(object sender, DragEventArgs e) {
@@ -476,6 +477,8 @@ namespace LorreNo {
 			// A module dropped on itself is ignored. In the switch, cases that end in "break" fall
 			// through to the program-block link check below, and cases that "return" stop here.
 			if(droppedOnComponent.Name != bmDragging.Name) {
+				if(!tcPages.SelectedTab.Text.EndsWith("*"))
+					tcPages.SelectedTab.Text += "*";
 				switch(((SComponentTag)droppedOnComponent.Tag).type) {
 					case ItemType.PortDigital:
 					case ItemType.ADCCore:
@@ -546,7 +549,8 @@ namespace LorreNo {
 					|| ((SComponentTag)droppedOnComponent.Tag).type == ItemType.Loop
 					|| ((SComponentTag)droppedOnComponent.Tag).type == ItemType.Expressions) {
 					if(droppedOnComponent.Depth == bmDragging.Depth) {
-						if(KeyStateValue.IsPressed(e.KeyState, KeyStateValueList.Ctrl)) {
+						// Mono's drag events carry no key state, so the held keys are read as well.
+						if(KeyStateValue.IsPressed(e.KeyState, KeyStateValueList.Ctrl) || (Control.ModifierKeys & Keys.Control) == Keys.Control) {
 							droppedOnComponent.NameAssign(Structure.Stepper, bmDragging);
 						} else if(LastPressedKey.KeyData == Keys.F) {
 							droppedOnComponent.NameAssign(Structure.Following, bmDragging);

@@ -166,7 +166,7 @@ namespace LorreNo
 
                         // The following block takes over bm's place. If bm was the owner's first
                         // item, the follower becomes first and loses its Previous. Otherwise it
-                        // takes bm's Previous.
+                        // takes bm's Previous, whose Following then names it.
                         if (followCompName != String.Empty)
                         {
                             // if there is an item under. move it one up
@@ -191,6 +191,8 @@ namespace LorreNo
                             else
                             {
                                 followComp.NameSwitch(Structure.Previous, bm.NameGet(Structure.Previous));
+                                if (bm.NameGet(Structure.Previous) != String.Empty)
+                                    ((BaseModule)bm.Parent.Controls[bm.NameGet(Structure.Previous)]).NameSwitch(Structure.Following, followCompName);
                             }
 
                             followComp.CanMove = true;
@@ -245,6 +247,15 @@ namespace LorreNo
                     bm.NameGet(Structure.ExpandedListFirstItem) == String.Empty)
                 {
                     ItemType type = ((SComponentTag)bm.Tag).type;
+
+                    // The block leaves its owner's list, then its page.
+                    string ownerName = bm.NameGet(Structure.BlockOwner);
+                    if (ownerName != String.Empty)
+                        ((BaseModule)bm.Parent.Controls[ownerName]).TypeNameTable.RemoveAll(
+                            delegate(TypeName t) { return t.Type == Structure.ExpandedList && t.Name == bm.Name; });
+                    bm.Parent.Controls.Remove(bm);
+                    if (!tcPages.SelectedTab.Text.EndsWith("*"))
+                        tcPages.SelectedTab.Text += "*";
                 }
 
                 LastPressedKey = new KeyEventArgs(Keys.Space);

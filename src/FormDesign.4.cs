@@ -211,7 +211,7 @@ namespace LorreNo
                     case ItemType.Loop:
                     case ItemType.Expressions:
                         tcPages.TabPages.Add("resSch", itemController.Text + ".rs");
-                        tcPages.TabPages["resSch"].Controls.Add(
+                        tcPages.TabPages[tcPages.TabPages.Count - 1].Controls.Add(
                             ResourceScheduleView.Create
                             
                             (itemController.MultipleExpressions, itemController.RefList));
@@ -267,7 +267,7 @@ namespace LorreNo
 
 
                         tcPages.TabPages.Add("resRef", refGroup.Name + ".rr");
-                        tcPages.TabPages["resRef"].Controls.Add(ResourceReferenceView.Create(refGroup));
+                        tcPages.TabPages[tcPages.TabPages.Count - 1].Controls.Add(ResourceReferenceView.Create(refGroup));
                         break;
                     default:
                         break;
@@ -300,7 +300,7 @@ namespace LorreNo
 
                 tcPages.TabPages.Add("posPath", currComponents.Text + ".pp");
                 
-                tcPages.TabPages["posPath"].Controls.Add(CreateChart(er, blockNames));
+                tcPages.TabPages[tcPages.TabPages.Count - 1].Controls.Add(CreateChart(er, blockNames));
             }
         }
 
@@ -631,7 +631,8 @@ namespace LorreNo
                 }
             }
 
-            
+            if (!tcPages.TabPages[twSolutionExplorer.SelectedNode.Name].Text.EndsWith("*"))
+                tcPages.TabPages[twSolutionExplorer.SelectedNode.Name].Text += "*";
             tsslCurrentOp.Text = "SUC:HWLs values are applied";
         }
 

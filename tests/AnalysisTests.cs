@@ -100,6 +100,8 @@ namespace LorreNo.Tests
                 BaseModule f = FormHarness.Block(page, "F"), i = FormHarness.Block(page, "IF");
                 Type(h, i, "x.ADD(a,b);\nb.ADD(x,a);");
 
+                // Each run opens a tab of its own, even while an earlier result tab is open.
+                h.Click("tsbResourceScheduler_Click");
                 h.Click("tsbResourceScheduler_Click");
                 Assert.Equal(i.Text + ".rs", h.Pages.TabPages["resSch"].Text);
                 Assert.Equal(4, i.CycleExpression);
@@ -107,12 +109,16 @@ namespace LorreNo.Tests
 
                 h.ClickBlock(f);
                 h.Click("tsbReferenceTable_Click");
+                h.Click("tsbReferenceTable_Click");
                 Assert.Equal(f.Text + ".rr", h.Pages.TabPages["resRef"].Text);
                 Assert.StartsWith("0\n1\n\tADD,2,1", h.Log);
 
                 h.Click("tsbExecResult_Click");
+                h.Click("tsbExecResult_Click");
                 Assert.Equal(f.Text + ".pp", h.Pages.TabPages["posPath"].Text);
                 Assert.StartsWith(f.Name + "\\" + i.Name + "\\ :: 4\n", h.Log);
+                for (int t = h.Pages.TabCount - 6; t < h.Pages.TabCount; t++)
+                    Assert.Single(h.Pages.TabPages[t].Controls);
 
                 h.Pages.SelectedTab = page;
                 h.Click("tsb_BuildCDFG_Click");

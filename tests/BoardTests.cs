@@ -67,6 +67,7 @@ namespace LorreNo.Tests
                 LorreNo.Modules.Location.MemoryLocation location = (LorreNo.Modules.Location.MemoryLocation)Of(bsp, ItemType.Location);
                 location.mSize.Size = 64;
                 ((LorreNo.Modules.Timer.TimerPWM)Of(bsp, ItemType.TimerPWM)).OutputFrequency.Value = 50;
+                h.Click("tsb_SaveAll_Click");
                 h.Link(Of(bsp, ItemType.UARTRx), uart, 0);
                 h.Link(Of(bsp, ItemType.DMACore), location, 0);
                 h.Link(location, uart, 0);
@@ -86,6 +87,7 @@ namespace LorreNo.Tests
                 HwLibraryPath path = new HwLibraryPath();
                 path.Path = hwl;
                 h.Get<ProjectFilesList>("ProjectFilesList").ProjectProperties.HwLibraryList.Add(path);
+                h.Click("tsb_SaveAll_Click");
                 h.Select(h.Node("board.bsp"));
                 h.Click("tsmiApplyHWL_Click");
                 Assert.Equal(7, timer.Cycle);
@@ -107,6 +109,11 @@ namespace LorreNo.Tests
                 Assert.Equal("tick", SelectedBSP.DefinedFunctions[0].refName);
                 Assert.NotNull(h.Call("ReferenceGet", "tick", ItemType.BSPElement));
                 Assert.Equal(location.Text, new GeneralType().Location);
+
+                // A location added to the project board is offered once the board is saved.
+                h.Drop(bsp, ItemType.Location, 10, 10);
+                h.Click("tsb_SaveAll_Click");
+                Assert.Equal(3, new LocationInfoNameConverter().GetStandardValues(null).Count);
             });
             SelectedBSP.DefinedComponents.Clear();
         }
@@ -137,6 +144,12 @@ namespace LorreNo.Tests
                 Assert.Single(headers.FindAll(t => t == "Operators"));
                 Assert.Equal("Operators", toolbox.Items[toolbox.Items.Count - 3].Text);
                 Assert.Equal(ItemType.OpRef, ((ToolboxItemTagInfo)toolbox.Items[toolbox.Items.Count - 1].Tag).type);
+
+                // A rubber band over both operators copies them, and the copies are saved.
+                h.Set("SelectionLeftTopCorner", od.PointToScreen(new System.Drawing.Point(0, 0)));
+                Cursor.Position = od.PointToScreen(new System.Drawing.Point(60, 130));
+                h.Call("TabPage_MouseUp", od, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Assert.Equal(4, h.Reopen("ops.od").Controls.Count);
             });
             SelectedOD.DefinedOperators.Clear();
         }

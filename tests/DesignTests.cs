@@ -65,29 +65,39 @@ namespace LorreNo.Tests
                 h.Drop(page, ItemType.If, 200, 10);
                 h.Drop(page, ItemType.Else, 200, 100);
                 h.Drop(page, ItemType.Expressions, 200, 200);
-                BaseModule i = FormHarness.Block(page, "IF"), el = FormHarness.Block(page, "EL"), ex = FormHarness.Block(page, "exp");
+                h.Drop(page, ItemType.Loop, 200, 300);
+                BaseModule i = FormHarness.Block(page, "IF"), el = FormHarness.Block(page, "EL"), ex = FormHarness.Block(page, "exp"), lp = FormHarness.Block(page, "L");
+                h.Click("tsb_SaveAll_Click");
 
                 h.Press(Keys.L);
                 h.ClickBlock(i);
                 Assert.Equal(i.Name, f.NameGet(Structure.ExpandedListFirst));
                 h.Link(el, i, 8);
                 Assert.Equal(el.Name, i.NameGet(Structure.Stepper));
+                Assert.Equal("main.lorreno*", page.Text);
                 h.Press(Keys.F);
                 h.Link(ex, i, 0);
                 Assert.Equal(ex.Name, i.NameGet(Structure.Following));
+                h.Link(lp, ex, 0);
                 h.Link(f, i, 8);
                 Assert.Equal("ERR:Levels are different...", h.Get<ToolStripStatusLabel>("tsslCurrentOp").Text);
 
+                // D takes the middle block out of the chain, and Delete then takes it off the page.
                 h.Press(Keys.D);
                 h.ClickBlock(ex);
-                Assert.Equal(string.Empty, i.NameGet(Structure.Following));
+                Assert.Equal(new[] { lp.Name, i.Name }, new[] { i.NameGet(Structure.Following), lp.NameGet(Structure.Previous) });
                 Assert.True(ex.CanMove);
-                h.Press(Keys.F);
-                h.Link(ex, i, 0);
+                h.Click("tsb_SaveAll_Click");
+                h.Press(Keys.Delete);
+                h.ClickBlock(ex);
+                Assert.Null(FormHarness.Block(page, "exp"));
+                Assert.DoesNotContain(ex.Name, f.NameListGet(Structure.ExpandedList));
 
                 page = h.Reopen("main.lorreno");
                 BaseModule i2 = FormHarness.Block(page, "IF");
-                Assert.Equal(new[] { el.Name, ex.Name }, new[] { i2.NameGet(Structure.Stepper), i2.NameGet(Structure.Following) });
+                Assert.Equal(new[] { el.Name, lp.Name }, new[] { i2.NameGet(Structure.Stepper), i2.NameGet(Structure.Following) });
+                Assert.Null(FormHarness.Block(page, "exp"));
+                Assert.True(i2.AllowDrop);
                 Assert.Equal(f.Name, i2.NameGet(Structure.BlockOwner));
                 Assert.Equal(2, i2.Depth);
                 Assert.Equal(i.Name, FormHarness.Block(page, "F").NameGet(Structure.ExpandedListFirst));
