@@ -90,6 +90,8 @@ namespace LorreNo
                                     }
 
                                     tsslCurrentOp.Text = "SUC:" + bm.Text + " is first block";
+                                    if (!tcPages.SelectedTab.Text.EndsWith("*"))
+                                        tcPages.SelectedTab.Text += "*";
                                 }
                                 else
                                 {
@@ -140,6 +142,8 @@ namespace LorreNo
                         }
 
                         bm.CanMove = true;
+                        if (!tcPages.SelectedTab.Text.EndsWith("*"))
+                            tcPages.SelectedTab.Text += "*";
 
                         break;
                     // An Else ends the chain, so only its Previous link and the Previous's Stepper
@@ -154,6 +158,8 @@ namespace LorreNo
                         bm.NameRemove(Structure.Previous);
 
                         bm.CanMove = true;
+                        if (!tcPages.SelectedTab.Text.EndsWith("*"))
+                            tcPages.SelectedTab.Text += "*";
 
                         // Arrange position
                         bm.SetBounds(bm.Bounds.X + 30, bm.Bounds.Y, bm.Width, bm.Height);
@@ -228,6 +234,8 @@ namespace LorreNo
 
                         bm.NameRemove(Structure.Previous);
                         bm.CanMove = true;
+                        if (!tcPages.SelectedTab.Text.EndsWith("*"))
+                            tcPages.SelectedTab.Text += "*";
 
                         // Arrange position
                         bm.SetBounds(bm.Bounds.X + 30, bm.Bounds.Y, bm.Width, bm.Height);
@@ -254,6 +262,9 @@ namespace LorreNo
                         ((BaseModule)bm.Parent.Controls[ownerName]).TypeNameTable.RemoveAll(
                             delegate(TypeName t) { return t.Type == Structure.ExpandedList && t.Name == bm.Name; });
                     bm.Parent.Controls.Remove(bm);
+                    // The removed block no longer stays the grid's object or the editor's text.
+                    pgProperties.SelectedObject = null;
+                    rtbxEditor.Clear();
                     if (!tcPages.SelectedTab.Text.EndsWith("*"))
                         tcPages.SelectedTab.Text += "*";
                 }

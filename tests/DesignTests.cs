@@ -72,6 +72,8 @@ namespace LorreNo.Tests
                 h.Press(Keys.L);
                 h.ClickBlock(i);
                 Assert.Equal(i.Name, f.NameGet(Structure.ExpandedListFirst));
+                Assert.Equal("main.lorreno*", page.Text);
+                h.Click("tsb_SaveAll_Click");
                 h.Link(el, i, 8);
                 Assert.Equal(el.Name, i.NameGet(Structure.Stepper));
                 Assert.Equal("main.lorreno*", page.Text);
@@ -82,15 +84,20 @@ namespace LorreNo.Tests
                 h.Link(f, i, 8);
                 Assert.Equal("ERR:Levels are different...", h.Get<ToolStripStatusLabel>("tsslCurrentOp").Text);
 
-                // D takes the middle block out of the chain, and Delete then takes it off the page.
+                // D takes the middle block out of the chain, and Delete then takes it off the page
+                // and out of the grid and the editor.
+                h.Click("tsb_SaveAll_Click");
                 h.Press(Keys.D);
                 h.ClickBlock(ex);
                 Assert.Equal(new[] { lp.Name, i.Name }, new[] { i.NameGet(Structure.Following), lp.NameGet(Structure.Previous) });
                 Assert.True(ex.CanMove);
+                Assert.Equal("main.lorreno*", page.Text);
                 h.Click("tsb_SaveAll_Click");
                 h.Press(Keys.Delete);
                 h.ClickBlock(ex);
                 Assert.Null(FormHarness.Block(page, "exp"));
+                Assert.Null(h.Get<PropertyGrid>("pgProperties").SelectedObject);
+                Assert.Equal("", h.Get<RichTextBox>("rtbxEditor").Text);
                 Assert.DoesNotContain(ex.Name, f.NameListGet(Structure.ExpandedList));
 
                 page = h.Reopen("main.lorreno");
