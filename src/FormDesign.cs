@@ -131,6 +131,7 @@ namespace LorreNo
                 // The project file is saved with the new name; the tree takes the label only after
                 // this returns, so the node is given it first. True lets the tree keep it.
                 TwSolutionExplorer.SelectedNode.Text = newFilename;
+                NodeKeysUpdate(TwSolutionExplorer.SelectedNode);
                 ProjectFilesList.Save(ProjectFilesList, TwSolutionExplorer);
                 return true;
             }
@@ -139,6 +140,25 @@ namespace LorreNo
                 // A null label arrives when the edit is cancelled or the text is left unchanged;
                 // returning false makes the caller cancel the edit.
                 return false;
+            }
+        }
+
+        /// <summary>
+        /// Gives every node under node the key FileNew builds from its path. An open tab keyed by
+        /// such a node's old key takes the new key and the node's new path.
+        /// </summary>
+        private void NodeKeysUpdate(TreeNode node)
+        {
+            foreach (TreeNode child in node.Nodes)
+            {
+                string key = child.FullPath.Replace("\\", "");
+                if (tcPages.TabPages.ContainsKey(child.Name))
+                {
+                    tcPages.TabPages[child.Name].ToolTipText = ProjectFilesList.Directory + child.FullPath;
+                    tcPages.TabPages[child.Name].Name = key;
+                }
+                child.Name = key;
+                NodeKeysUpdate(child);
             }
         }
 
@@ -728,7 +748,9 @@ namespace LorreNo
                     }
                 }
                 // Pages are removed from the end so the remaining indices don't shift. The loop
-                // stops at 1, so the first tab always stays open.
+                // stops at 1, so the first tab always stays open; it is selected first, since Mono
+                // still reads a selected tab after it is removed.
+                tcPages.SelectedIndex = 0;
                 for (int i = tcPages.TabPages.Count - 1; i >= 1; i--)
                 {
                     tcPages.TabPages.Remove(tcPages.TabPages[i]);

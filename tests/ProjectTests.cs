@@ -102,10 +102,25 @@ namespace LorreNo.Tests
 
                 h.Select(h.Tree.Nodes[0]);
                 h.Click("tsmiNewFolder_Click");
-                h.Select(h.Node("NewFolder"));
+                TreeNode folder = h.Node("NewFolder");
+                h.Form.FileNew("x.od");
+                // Opened as a double click does: selecting a node in a closed folder hangs Mono's
+                // tree in a window that is never shown.
+                h.Call("OpenODFile", folder.Nodes[0].Name, System.IO.Path.Combine(demo, "NewFolder", "x.od"));
+                TabPage x = h.Pages.SelectedTab;
+                h.Select(folder);
                 Assert.True(h.Form.FilenameEdit("Boards"));
                 Assert.True(Directory.Exists(System.IO.Path.Combine(demo, "Boards")));
                 Assert.Contains("Boards", File.ReadAllText(h.ProjectFile));
+                // A file under the renamed folder, or the renamed project, keeps its name taken and
+                // is saved at its new place.
+                h.Select(folder);
+                Assert.False(h.Form.FileNew("x.od"));
+                h.Select(h.Tree.Nodes[0]);
+                Assert.True(h.Form.FilenameEdit("demo2"));
+                h.Drop(x, ItemType.OperatorDefinition, 30, 40);
+                h.Click("tsb_SaveAll_Click");
+                Assert.Contains("<Type>OperatorDefinition</Type>", File.ReadAllText(System.IO.Path.Combine(h.Folder, "demo2", "Boards", "x.od")));
             });
         }
 
