@@ -261,6 +261,14 @@ namespace LorreNo
                     if (ownerName != String.Empty)
                         ((BaseModule)bm.Parent.Controls[ownerName]).TypeNameTable.RemoveAll(
                             delegate(TypeName t) { return t.Type == Structure.ExpandedList && t.Name == bm.Name; });
+                    // The blocks it leads lose their Previous and can move, as D leaves them.
+                    foreach (Structure next in new Structure[] { Structure.Following, Structure.Stepper })
+                        if (bm.NameGet(next) != String.Empty)
+                        {
+                            BaseModule nextComp = (BaseModule)bm.Parent.Controls[bm.NameGet(next)];
+                            nextComp.NameRemove(Structure.Previous);
+                            nextComp.CanMove = true;
+                        }
                     bm.Parent.Controls.Remove(bm);
                     // The removed block no longer stays the grid's object or the editor's text.
                     pgProperties.SelectedObject = null;
@@ -451,8 +459,9 @@ namespace LorreNo
         }
 
         /// <summary>
-        /// Only If, ElseIf, Loop and Expressions blocks take parsed expressions. Other types leave
-        /// the block unchanged.
+        /// Stores the parsed expressions in the block selected in the property grid and marks its
+        /// page as modified. Only If, ElseIf, Loop and Expressions blocks take parsed expressions.
+        /// Other types leave the block unchanged.
         /// </summary>
         private void UpdateMultiExpressions(List<SingleExpression> multiExp, string multiExpressions)
         {
@@ -466,7 +475,8 @@ namespace LorreNo
                 case ItemType.Expressions:
                     bm.MultipleExpressions = multiExp;
                     bm.EditorText = bm.EditorTextCanditate;
-                    
+                    if (!bm.Parent.Text.EndsWith("*"))
+                        bm.Parent.Text += "*";
                     bm.UpdateRefList();
                     break;
             }

@@ -306,8 +306,8 @@ namespace LorreNo
 
         /// <summary>
         /// Draws one stacked horizontal bar per path, with one series per block in blockNames. Each
-        /// entry must be the Name of a control on the selected tab, because that control's Text
-        /// labels the series.
+        /// entry must be the Name of a control on the page of the block selected in the property
+        /// grid, because that control's Text labels the series.
         /// </summary>
         public ZedGraphControl CreateChart(ExecResult er, List<string> blockNames)
         {
@@ -350,7 +350,7 @@ namespace LorreNo
                 Color c = vc.CurrentColor;
                 BarItem bar = 
                     myPane.AddBar(
-                    ((BaseModule)tcPages.SelectedTab.Controls[s]).Text,
+                    ((BaseModule)((BaseModule)pgProperties.SelectedObject).Parent.Controls[s]).Text,
                     pps[blockNames.IndexOf(s)],
                     c);
                 bar.Bar.Fill = new Fill (c, Color.White, c, 90F);
@@ -593,7 +593,7 @@ namespace LorreNo
             if (Environment.GetCommandLineArgs().Length > 1)
             {
                 // Index 0 is the program path, so index 1 is the file that was passed in.
-                string cmdOpenedFile = Environment.GetCommandLineArgs()[1];
+                string cmdOpenedFile = System.IO.Path.GetFullPath(Environment.GetCommandLineArgs()[1]);
                 // The open project is saved before another one is started.
                 SaveCurrentProject();
                 ProjectStart(cmdOpenedFile, false);

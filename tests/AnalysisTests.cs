@@ -69,13 +69,19 @@ namespace LorreNo.Tests
             {
                 TabPage page = DesignWithAdd(h);
                 BaseModule i = FormHarness.Block(page, "IF");
+                h.Click("tsb_SaveAll_Click");
+                h.ClickBlock(i);
+                Assert.Equal("main.lorreno", page.Text);
 
                 Type(h, i, "x.ADD(a,b);\nb.ADD(x,a);");
                 Assert.Contains("correct format", h.Log);
+                Assert.Equal("main.lorreno*", page.Text);
                 Assert.Equal(2, i.MultipleExpressions.Count);
                 Assert.Equal(2, i.RefList["ADD"].RefCount);
                 Assert.Equal("x.ADD(a,b);\nb.ADD(x,a);\n", i.EditorText);
 
+                // A click that reloads the editor and a line that fails the check mark nothing.
+                h.Click("tsb_SaveAll_Click");
                 foreach (string[] wrong in new[] {
                     new[] { "x.ADD(a);", "inconsistent number of inputs for ADD" },
                     new[] { "x.SUB(a,b);", "Error in line: x.SUB(a,b)" },
@@ -87,6 +93,7 @@ namespace LorreNo.Tests
                     Assert.Contains("not correct format", h.Log);
                     Assert.Equal(2, i.MultipleExpressions.Count);
                 }
+                Assert.Equal("main.lorreno", page.Text);
             });
             SelectedOD.DefinedOperators.Clear();
         }
@@ -119,6 +126,10 @@ namespace LorreNo.Tests
                 Assert.StartsWith(f.Name + "\\" + i.Name + "\\ :: 4\n", h.Log);
                 for (int t = h.Pages.TabCount - 6; t < h.Pages.TabCount; t++)
                     Assert.Single(h.Pages.TabPages[t].Controls);
+                // The chart finds its blocks on their own page while another tab is selected.
+                h.Pages.SelectedTab = h.Pages.TabPages["posPath"];
+                h.Click("tsbExecResult_Click");
+                Assert.Single(h.Pages.TabPages[h.Pages.TabCount - 1].Controls);
 
                 h.Pages.SelectedTab = page;
                 h.Click("tsb_BuildCDFG_Click");

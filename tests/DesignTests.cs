@@ -109,6 +109,15 @@ namespace LorreNo.Tests
                 Assert.Equal(2, i2.Depth);
                 Assert.Equal(i.Name, FormHarness.Block(page, "F").NameGet(Structure.ExpandedListFirst));
 
+                // Delete of a chain head frees the block that it steps to.
+                h.Press(Keys.D);
+                h.ClickBlock(i2);
+                h.Press(Keys.Delete);
+                h.ClickBlock(i2);
+                Assert.Null(FormHarness.Block(page, "IF"));
+                BaseModule el2 = FormHarness.Block(page, "EL");
+                Assert.True(el2.NameGet(Structure.Previous) == "" && el2.CanMove);
+
                 // A block dropped after reopening is still shown when going back up to the page.
                 h.Drop(page, ItemType.General, 10, 80);
                 h.Expand(FormHarness.Block(page, "F"));
