@@ -474,9 +474,11 @@ namespace LorreNo
                 case ItemType.Loop:
                 case ItemType.Expressions:
                     bm.MultipleExpressions = multiExp;
-                    bm.EditorText = bm.EditorTextCanditate;
-                    if (!bm.Parent.Text.EndsWith("*"))
+                    // A reload of the Editor passes its blocks' texts again, with other blank
+                    // lines, and marks nothing.
+                    if (bm.EditorText.Trim() != bm.EditorTextCanditate.Trim() && !bm.Parent.Text.EndsWith("*"))
                         bm.Parent.Text += "*";
+                    bm.EditorText = bm.EditorTextCanditate;
                     bm.UpdateRefList();
                     break;
             }

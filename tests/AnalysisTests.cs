@@ -93,6 +93,7 @@ namespace LorreNo.Tests
                     Assert.Contains("not correct format", h.Log);
                     Assert.Equal(2, i.MultipleExpressions.Count);
                 }
+                h.ClickBlock(FormHarness.Block(page, "F"));
                 Assert.Equal("main.lorreno", page.Text);
             });
             SelectedOD.DefinedOperators.Clear();
