@@ -200,7 +200,7 @@ namespace LorreNo
         #region Resource Scheduler DONE
         private void tsbResourceScheduler_Click(object sender, EventArgs e)
         {
-            if (pgProperties.SelectedObject != null)
+            if (pgProperties.SelectedObject is BaseModule)
             {
                 BaseModule itemController = (BaseModule)pgProperties.SelectedObject;
                 // Function and Else blocks get no schedule.
@@ -226,7 +226,7 @@ namespace LorreNo
         #region Reference Table DONE
         private void tsbReferenceTable_Click(object sender, EventArgs e)
         {
-            if (pgProperties.SelectedObject != null)
+            if (pgProperties.SelectedObject is BaseModule)
             {
                 BaseModule itemController = (BaseModule)pgProperties.SelectedObject;
                 switch (((SComponentTag)itemController.Tag).type)
@@ -279,7 +279,7 @@ namespace LorreNo
         #region Exec Result
         private void tsbExecResult_Click(object sender, EventArgs e)
         {
-            if (pgProperties.SelectedObject != null)
+            if (pgProperties.SelectedObject is BaseModule)
             {
                 rtbxDebug.Text = string.Empty;
                 BaseModule currComponents = (BaseModule)pgProperties.SelectedObject;

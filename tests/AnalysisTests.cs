@@ -108,6 +108,15 @@ namespace LorreNo.Tests
                 BaseModule f = FormHarness.Block(page, "F"), i = FormHarness.Block(page, "IF");
                 Type(h, i, "x.ADD(a,b);\nb.ADD(x,a);");
 
+                // With the project's properties in the grid, the three buttons do nothing.
+                int tabs = h.Pages.TabCount;
+                h.Select(h.Tree.Nodes[0]);
+                h.Click("tsbResourceScheduler_Click");
+                h.Click("tsbReferenceTable_Click");
+                h.Click("tsbExecResult_Click");
+                Assert.Equal(tabs, h.Pages.TabCount);
+                h.ClickBlock(i);
+
                 // Each run opens a tab of its own, even while an earlier result tab is open.
                 h.Click("tsbResourceScheduler_Click");
                 h.Click("tsbResourceScheduler_Click");
