@@ -33,6 +33,7 @@ namespace LorreNo {
 							p.StartCap = LineCap.NoAnchor;
 							p.EndCap = LineCap.ArrowAnchor;
 							e.Graphics.DrawLine(p, new Point(btn.Right, btn.Bounds.Y), new Point(cNext.Bounds.X, cNext.Bounds.Y));
+							p.Dispose();
 						}
 					}
 				}
@@ -71,10 +72,12 @@ namespace LorreNo {
 			if(e.Button == System.Windows.Forms.MouseButtons.Left && IsSelectionStarted) {
 				TabPage tabpage = (TabPage)sender;
 				Graphics g = tabpage.CreateGraphics();
-				Rectangle selection =
-					new Rectangle(tabpage.PointToClient(SelectionLeftTopCorner),
-						new Size(MousePosition.X - SelectionLeftTopCorner.X, MousePosition.Y - SelectionLeftTopCorner.Y));
+				// A drag up or to the left gives a negative size, so the corners are ordered first.
+				Rectangle selection = tabpage.RectangleToClient(Rectangle.FromLTRB(
+					Math.Min(SelectionLeftTopCorner.X, MousePosition.X), Math.Min(SelectionLeftTopCorner.Y, MousePosition.Y),
+					Math.Max(SelectionLeftTopCorner.X, MousePosition.X), Math.Max(SelectionLeftTopCorner.Y, MousePosition.Y)));
 				g.FillRectangle(Brushes.Gainsboro, selection);
+				g.Dispose();
 			}
 		}
 
@@ -89,8 +92,9 @@ namespace LorreNo {
 		/// </summary>
 		private void TabPage_MouseUp(object sender, MouseEventArgs e) {
 			IsSelectionStarted = false;
-			Rectangle selection = new Rectangle(SelectionLeftTopCorner,
-				new Size(MousePosition.X - SelectionLeftTopCorner.X, MousePosition.Y - SelectionLeftTopCorner.Y));
+			Rectangle selection = Rectangle.FromLTRB(
+				Math.Min(SelectionLeftTopCorner.X, MousePosition.X), Math.Min(SelectionLeftTopCorner.Y, MousePosition.Y),
+				Math.Max(SelectionLeftTopCorner.X, MousePosition.X), Math.Max(SelectionLeftTopCorner.Y, MousePosition.Y));
 			foreach(BaseModule targetModule in ((TabPage)sender).Controls) {
 				Rectangle targetComponent = targetModule.RectangleToScreen(targetModule.ClientRectangle);
 				if(targetComponent.IntersectsWith(selection)) {
@@ -165,9 +169,9 @@ namespace LorreNo {
 
 		private ModuleType[] ProjectFileDeserialize(string tabPageName, string filepath) {
 			XmlSerializer deserializerFromFile = new XmlSerializer(typeof(ModuleType[]));
-			TextReader readerFromFile = new StreamReader(filepath);
-			ModuleType[] modulesRestored = (ModuleType[])deserializerFromFile.Deserialize(readerFromFile);
-			readerFromFile.Close();
+			ModuleType[] modulesRestored;
+			using(TextReader readerFromFile = new StreamReader(filepath))
+				modulesRestored = (ModuleType[])deserializerFromFile.Deserialize(readerFromFile);
 
 			return modulesRestored;
 		}

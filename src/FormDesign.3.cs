@@ -126,7 +126,8 @@ namespace LorreNo
                         string stepperCompName = bm.NameGet(Structure.Stepper);
 
                         // With a Stepper, the Previous and the Stepper are linked directly to each
-                        // other. Only then is the block shifted 30 pixels right.
+                        // other, and only then is the block shifted 30 pixels right. Without one,
+                        // the Previous, if any, loses its Stepper link.
                         if (stepperCompName != String.Empty)
                         {
                             // if there is a continuation ELSEIF or ELSE
@@ -140,6 +141,8 @@ namespace LorreNo
                             // Arrange position
                             bm.SetBounds(bm.Bounds.X + 30, bm.Bounds.Y, bm.Width, bm.Height);
                         }
+                        else if (prevComp != null)
+                            prevComp.NameRemove(Structure.Stepper);
 
                         bm.CanMove = true;
                         if (!tcPages.SelectedTab.Text.EndsWith("*"))
@@ -154,7 +157,8 @@ namespace LorreNo
 
                         bm.NameRemove(Structure.Previous);
 
-                        prevComp2.NameRemove(Structure.Stepper);
+                        if (prevComp2 != null)
+                            prevComp2.NameRemove(Structure.Stepper);
                         bm.NameRemove(Structure.Previous);
 
                         bm.CanMove = true;
@@ -228,7 +232,9 @@ namespace LorreNo
                                 string prevCompName3 = bm.NameGet(Structure.Previous);
                                 BaseModule prevComp3 = (BaseModule)bm.Parent.Controls[prevCompName3];
 
-                                prevComp3.NameRemove(Structure.Following);
+                                // A block with no link at all has no Previous to cut.
+                                if (prevComp3 != null)
+                                    prevComp3.NameRemove(Structure.Following);
                             }
                         }
 
@@ -392,8 +398,8 @@ namespace LorreNo
         private void ofdProject_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // The open project is saved before the chosen file is loaded.
-            this.SaveCurrentProject();
-            this.ProjectStart(this.ofdProject.FileName, false);
+            if (this.SaveCurrentProject())
+                this.ProjectStart(this.ofdProject.FileName, false);
         }
 
         // Project related operations
@@ -450,11 +456,13 @@ namespace LorreNo
         private void pgProperties_Click(object sender, EventArgs e) {}
 
         /// <summary>
-        /// Clicking the grid marks the block's page as modified by appending "*" to its title.
+        /// Clicking the grid marks the block's page as modified by appending "*" to its title,
+        /// once.
         /// </summary>
         private void pgProperties_MouseClick(object sender, MouseEventArgs e)
         {
-            if (pgProperties.SelectedObject != null && ((BaseModule)pgProperties.SelectedObject).Parent != null)
+            if (pgProperties.SelectedObject is BaseModule && ((BaseModule)pgProperties.SelectedObject).Parent != null &&
+                !((BaseModule)pgProperties.SelectedObject).Parent.Text.EndsWith("*"))
                 ((BaseModule)pgProperties.SelectedObject).Parent.Text += "*";
         }
 
@@ -800,6 +808,12 @@ namespace LorreNo
                 // as an array, so a name that exists as both is treated as a general.
                 if (opName == "=")
                 {
+                    if (elements.Length < 3)
+                    {
+                        rtbxDebug.Text += "inconsistent number of inputs for =\n";
+                        return false;
+                    }
+
                     // Get general first
                     GeneralModule v = (GeneralModule)ReferenceGet((string)elements.GetValue(1), ItemType.General);
                     if (v == null)

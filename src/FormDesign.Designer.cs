@@ -1190,10 +1190,10 @@ namespace LorreNo
 			{
 				if (!TwSolutionExplorer.SelectedNode.Nodes.ContainsKey((TwSolutionExplorer.SelectedNode.FullPath + "\\" + existingFilename).Replace("\\", "")))
 				{
-					TreeNode node = PrepareNode(existingFilename);
-
 					try
 					{
+						// An extension that names no file type throws here and is shown below.
+						TreeNode node = PrepareNode(existingFilename);
 						File.Copy(filepath, diSelected.FullName + "\\" + node.Text, true);
 
 						TwSolutionExplorer.SelectedNode.Nodes.Add(node);

@@ -80,6 +80,20 @@ namespace LorreNo
                                 }
                                 else
                                 {
+                                    // Changed filename of file and rename physical file 
+                                    string srcPath1 = fiSelected.Directory.FullName + "\\" + newFilename;
+                                    try
+                                    {
+                                        File.Move(fiSelected.FullName, srcPath1);
+                                    }
+                                    catch (Exception e)
+                                    {
+                                        MessageBox.Show(e.Message, "Error");
+                                        // Returning false makes AfterLabelEdit cancel the label
+                                        // edit, so the tree text, the keys and the tab keep the
+                                        // old name.
+                                        return false;
+                                    }
                                     // renaming the tab page if it is opened
                                     if (tcPages.TabPages.ContainsKey(TwSolutionExplorer.SelectedNode.Name))
                                     {
@@ -98,19 +112,6 @@ namespace LorreNo
                                         }
                                     }
                                     TwSolutionExplorer.SelectedNode.Name = path1;
-                                    // Changed filename of file and rename physical file 
-                                    string srcPath1 = fiSelected.Directory.FullName + "\\" + newFilename;
-                                    try
-                                    {
-                                        File.Move(fiSelected.FullName, srcPath1);
-                                    }
-                                    catch (Exception e)
-                                    {
-                                        MessageBox.Show(e.Message, "Error");
-                                        // Returning false makes AfterLabelEdit cancel the label
-                                        // edit, so the tree text keeps the old name.
-                                        return false;
-                                    }
                                 }
                             }
                             else
@@ -735,7 +736,10 @@ namespace LorreNo
             }
             return false;
         }
-        private void SaveCurrentProject()
+        /// <summary>
+        /// Returns false, and keeps the project open, when the user cancels at the save prompt.
+        /// </summary>
+        private bool SaveCurrentProject()
         {
             if (TwSolutionExplorer.Nodes.Count > 0)
             {
@@ -746,6 +750,8 @@ namespace LorreNo
                     {
                         SaveAllFiles();
                     }
+                    else if (result == DialogResult.Cancel)
+                        return false;
                 }
                 // Pages are removed from the end so the remaining indices don't shift. The loop
                 // stops at 1, so the first tab always stays open; it is selected first, since Mono
@@ -759,6 +765,7 @@ namespace LorreNo
                 ProjectFilesList.Save(ProjectFilesList, TwSolutionExplorer);
                 TwSolutionExplorer.Nodes.Clear();
             }
+            return true;
         }
         private void tsmiMenuNewProject_Click(object sender, EventArgs e)
         {
@@ -769,8 +776,8 @@ namespace LorreNo
         private void sfdProject_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // The current project is saved and closed before the new one is started.
-            SaveCurrentProject();
-            ProjectStart(sfdProject.FileName, true);
+            if (SaveCurrentProject())
+                ProjectStart(sfdProject.FileName, true);
         }
 		
         private void SolutionOpen(string newProjectName, bool IsNewProject)

@@ -36,14 +36,14 @@ namespace LorreNo
                 for (int j = 0; j < er.PathList[i].Count; j++)
                 {
                     if (all.Contains(er.PathList[i][j]))
-                        er.PathList[i].DisplayColorList[j] = (System.Drawing.Color)all[er.PathList[i][j]];
+                        er.PathList[i].DisplayColorList.Add((System.Drawing.Color)all[er.PathList[i][j]]);
                     else
                     {
                         // Colors come from ResourceColors in order of first appearance: the nth
                         // distinct resource takes the enum name at index n. Once the enum runs
-                        // out, GetName returns null.
-                        Color c = Color.FromName(Enum.GetName(typeof(ResourceColors), all.Count));
-                        er.PathList[i].DisplayColorList[j] = c;
+                        // out, the names start again from the first.
+                        Color c = Color.FromName(Enum.GetName(typeof(ResourceColors), all.Count % Enum.GetValues(typeof(ResourceColors)).Length));
+                        er.PathList[i].DisplayColorList.Add(c);
                         all.Add(er.PathList[i][j], c);
                     }
                 }
@@ -198,13 +198,12 @@ namespace LorreNo
             get
             {
                 // The search starts from the maximum, so the minimum found is at most the maximum.
-                // If every time is equal, no entry is strictly smaller and the path stays at its
-                // old value.
+                // If every time is equal, the first path is taken.
                 _MinimumEnd = MaximumEnd;
                 //Find the minimum time in result
                 foreach (int i in TimeList)
                 {
-                    if (i < _MinimumEnd)
+                    if (i <= _MinimumEnd)
                     {
                         _MinimumEnd = i;
                         _MinimumEndPath = TimeList.IndexOf(i) + 1;
@@ -240,7 +239,8 @@ namespace LorreNo
     public class Path : List<string>
     {
         /// <summary>
-        /// Colors are set per position by the result view and are not copied by Append or Copy.
+        /// Colors are added in position order by the result view and are not copied by Append or
+        /// Copy.
         /// </summary>
         public List<Color> DisplayColorList = new List<Color>();
         /// <summary>

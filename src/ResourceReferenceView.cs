@@ -37,9 +37,9 @@ namespace LorreNo
                         else
                         {
                             // Colours come from ResourceColors in order of first appearance. Once
-                            // the distinct names outnumber that enum, GetName returns null and
-                            // Color.FromName fails.
-                            Color c = Color.FromName(Enum.GetName(typeof(ResourceColors), dictionary.Count));
+                            // the distinct names outnumber that enum, the names start again from
+                            // the first.
+                            Color c = Color.FromName(Enum.GetName(typeof(ResourceColors), dictionary.Count % Enum.GetValues(typeof(ResourceColors)).Length));
                             rg[i][j].DisplayColor = c;
                             dictionary.Add(rg[i][j].Name, c);
                         }

@@ -20,9 +20,8 @@ namespace LorreNo
         {
             get
             {
-                // Once Index passes the last enum value, GetName returns null; what FromName then
-                // gives back is left to the framework.
-                Color c = System.Drawing.Color.FromName  (Enum.GetName( typeof(ResourceColors),Index));
+                // Once Index passes the last enum value, the names start again from the first.
+                Color c = System.Drawing.Color.FromName  (Enum.GetName( typeof(ResourceColors),Index % Enum.GetValues(typeof(ResourceColors)).Length));
                 Index++;
                 return c;
             }

@@ -86,7 +86,8 @@ namespace LorreNo.Tests
                     new[] { "x.ADD(a);", "inconsistent number of inputs for ADD" },
                     new[] { "x.SUB(a,b);", "Error in line: x.SUB(a,b)" },
                     new[] { "x.ADD(a,b;", "Corresponding ) is missing" },
-                    new[] { "x.ADD(a,c);", "Error in line: x.ADD(a,c)" } })
+                    new[] { "x.ADD(a,c);", "Error in line: x.ADD(a,c)" },
+                    new[] { "x.=(a);", "inconsistent number of inputs for =" } })
                 {
                     Type(h, i, wrong[0]);
                     Assert.Contains(wrong[1], h.Log);
@@ -136,6 +137,11 @@ namespace LorreNo.Tests
                 Assert.StartsWith(f.Name + "\\" + i.Name + "\\ :: 4\n", h.Log);
                 for (int t = h.Pages.TabCount - 6; t < h.Pages.TabCount; t++)
                     Assert.Single(h.Pages.TabPages[t].Controls);
+                // A chart with more blocks than colours starts the colours again.
+                ViewColoring colours = new ViewColoring();
+                for (int c = 0; c < System.Enum.GetValues(typeof(ResourceColors)).Length; c++)
+                    Assert.NotEqual(0, colours.CurrentColor.ToArgb());
+                Assert.Equal(System.Drawing.Color.Red.ToArgb(), colours.CurrentColor.ToArgb());
                 // The chart finds its blocks on their own page while another tab is selected.
                 h.Pages.SelectedTab = h.Pages.TabPages["posPath"];
                 h.Click("tsbExecResult_Click");
@@ -191,6 +197,8 @@ namespace LorreNo.Tests
                 Assert.Equal(new[] { i.Name, el.Name, following.Name }, r.PathList[1].ToArray());
                 // Body 3 at 50% gives 2, the Else 4 at the other 50% gives 2; each adds 1 and the If's 2.
                 Assert.Equal(new[] { 5, 5 }, r.TimeList.ToArray());
+                // Equal times make the first path both the best and the worst case.
+                Assert.Equal(new[] { 1, 1 }, new[] { r.MinimumEndPath, r.MaximumEndPath });
             });
         }
     }

@@ -149,7 +149,11 @@ namespace LorreNo.Tests
                 h.Set("SelectionLeftTopCorner", od.PointToScreen(new System.Drawing.Point(0, 0)));
                 Cursor.Position = od.PointToScreen(new System.Drawing.Point(60, 130));
                 h.Call("TabPage_MouseUp", od, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-                Assert.Equal(4, h.Reopen("ops.od").Controls.Count);
+                // A band drawn up and to the left copies them as well.
+                h.Set("SelectionLeftTopCorner", od.PointToScreen(new System.Drawing.Point(60, 130)));
+                Cursor.Position = od.PointToScreen(new System.Drawing.Point(0, 0));
+                h.Call("TabPage_MouseUp", od, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Assert.Equal(6, h.Reopen("ops.od").Controls.Count);
             });
             SelectedOD.DefinedOperators.Clear();
         }

@@ -118,6 +118,23 @@ namespace LorreNo.Tests
                 BaseModule el2 = FormHarness.Block(page, "EL");
                 Assert.True(el2.NameGet(Structure.Previous) == "" && el2.CanMove);
 
+                // D on an ElseIf that ends a chain cuts the link to it, and D on a block with no
+                // link, the freed Else among them, only lets it move.
+                h.Expand(FormHarness.Block(page, "F"));
+                h.Drop(page, ItemType.If, 200, 400);
+                h.Drop(page, ItemType.ElseIf, 200, 500);
+                BaseModule i3 = FormHarness.Block(page, "IF"), ei = FormHarness.Block(page, "ELIF");
+                h.Link(ei, i3, 8);
+                Assert.Equal(ei.Name, i3.NameGet(Structure.Stepper));
+                foreach (BaseModule b in new[] { ei, ei, el2, i3 })
+                {
+                    h.Press(Keys.D);
+                    h.ClickBlock(b);
+                }
+                Assert.Equal("", i3.NameGet(Structure.Stepper));
+                Assert.True(i3.CanMove);
+                h.Click("tsbGoToUpperComponent_Click");
+
                 // A block dropped after reopening is still shown when going back up to the page.
                 h.Drop(page, ItemType.General, 10, 80);
                 h.Expand(FormHarness.Block(page, "F"));

@@ -34,6 +34,13 @@ namespace LorreNo.Tests
                 File.WriteAllText(extra, "");
                 h.Select(h.Tree.Nodes[0]);
                 h.Call("FileExistingAdd", extra);
+                // A file of no project type is refused with a message.
+                string notes = System.IO.Path.Combine(h.Folder, "notes.txt");
+                File.WriteAllText(notes, "");
+                h.Select(h.Tree.Nodes[0]);
+                h.Call("FileExistingAdd", notes);
+                Assert.Equal(2, h.Messages.Count);
+                Assert.Equal(5, h.Tree.Nodes[0].Nodes.Count);
 
                 FormHarness reopened = new FormHarness();
                 using (reopened)
@@ -162,6 +169,12 @@ namespace LorreNo.Tests
 
                 h.Drop(page, ItemType.Clock, 30, 40);
                 Assert.Equal("board.bsp*", page.Text);
+                // Cancel at the save prompt keeps the project and its unsaved page open.
+                h.Get<SaveFileDialog>("sfdProject").FileName = System.IO.Path.Combine(h.Folder, "other.prj");
+                h.Call("sfdProject_FileOk", h.Form, new System.ComponentModel.CancelEventArgs());
+                Assert.Equal("Do you want to save current project?", h.Messages[0]);
+                Assert.Same(page, h.Pages.SelectedTab);
+                Assert.Equal("demo", h.Tree.Nodes[0].Text);
                 h.Click("tsb_SaveAll_Click");
                 Assert.Equal("board.bsp", page.Text);
                 Assert.Contains("<Type>Clock</Type>", File.ReadAllText(System.IO.Path.Combine(h.Folder, "demo", "board.bsp")));
