@@ -25,6 +25,8 @@ namespace LorreNo
                 FrequencyUnit SPoint = (FrequencyUnit)value;
                 return "VA:" + SPoint.Value + ",UN:" + SPoint.Unit;
             }
+            if (destinationType == typeof(FrequencyUnit) && value is FrequencyUnit)
+                return value;
 
             return base.ConvertTo(context, culture, value, destinationType);
         }

@@ -51,15 +51,15 @@ namespace LorreNo
         }
 
         /// <summary>
-        /// The path is recorded before Load, so if loading throws, the path has already changed
-        /// while CurrentLibrary still holds the old library.
+        /// The path is recorded after Load, so if loading throws, Save keeps writing the old
+        /// library to its own file.
         /// </summary>
         private void ofdOpenHWL_FileOk(object sender, CancelEventArgs e)
         {
-            currentFilePath = ofdOpenHWL.FileName;
             // Replaces the library object, so the grid must be pointed at the new instance or it
             // keeps editing the old one.
             CurrentLibrary = HwLibrary.Load(ofdOpenHWL.FileName);
+            currentFilePath = ofdOpenHWL.FileName;
             pgHWL.SelectedObject = CurrentLibrary;
         }
 
@@ -173,15 +173,14 @@ namespace LorreNo
         }
         /// <summary>
         /// The new instance created first is always replaced by the result of Deserialize. The
-        /// reader is not closed if Deserialize throws.
+        /// reader is closed even if Deserialize throws.
         /// </summary>
         public static HwLibrary Load(string filepath)
         {
             HwLibrary temp = new HwLibrary();
             System.Xml.Serialization.XmlSerializer xs = new System.Xml.Serialization.XmlSerializer(typeof(HwLibrary));
-            System.IO.TextReader r = new System.IO.StreamReader(filepath);
-            temp = (HwLibrary)xs.Deserialize(r);
-            r.Close();
+            using (System.IO.TextReader r = new System.IO.StreamReader(filepath))
+                temp = (HwLibrary)xs.Deserialize(r);
             return temp;
         }
     }

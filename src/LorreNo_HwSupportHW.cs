@@ -120,10 +120,16 @@ namespace LorreNo
             this.maxTextLengthInPixels = 0;
         }
         /// <summary>
-        /// MemberwiseClone is shallow: the copy shares the NamedText items, Graphics and Font with
+        /// The copy has a list of its own, but shares the NamedText items, Graphics and Font with
         /// the original.
         /// </summary>
-        public object Clone() { return this.MemberwiseClone(); }
+        public object Clone()
+        {
+            NamedTextList copy = new NamedTextList(this.g, this.f);
+            copy.AddRange(this);
+            copy.maxTextLengthInPixels = this.maxTextLengthInPixels;
+            return copy;
+        }
         public int MaxTextLengthInPixels
         {
             get 

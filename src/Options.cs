@@ -48,9 +48,8 @@ namespace LorreNo
         {
             Options opt = new Options();
             XmlSerializer xmlSerializer = new XmlSerializer(typeof(Options));
-            TextReader reader = new StreamReader(Application.StartupPath + @"\" + "Options.opt");
-            opt = (Options)xmlSerializer.Deserialize(reader);
-            reader.Close();
+            using (TextReader reader = new StreamReader(Application.StartupPath + @"\" + "Options.opt"))
+                opt = (Options)xmlSerializer.Deserialize(reader);
             return opt;
         }
     }

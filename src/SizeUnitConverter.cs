@@ -25,6 +25,8 @@ namespace LorreNo
                 SizeUnit SPoint = (SizeUnit)value;
                 return "SI:" + SPoint.Size + ",UN:" + SPoint.Unit;
             }
+            if (destinationType == typeof(SizeUnit) && value is SizeUnit)
+                return value;
 
             return base.ConvertTo(context, culture, value, destinationType);
         }

@@ -108,11 +108,9 @@ namespace LorreNo
             {
                 XmlSerializer writer = new XmlSerializer(typeof(ProjectFilesList));
                 // The file name is Directory joined directly to the root text, so Directory must
-                // end with a separator. An exception while writing skips Close and leaves the file
-                // open.
-                TextWriter textWriter = new StreamWriter(pfl.Directory + solExp.Nodes[0].Text + ".prj");
-                writer.Serialize(textWriter, pfl);
-                textWriter.Close();
+                // end with a separator. The file is closed even if writing throws.
+                using (TextWriter textWriter = new StreamWriter(pfl.Directory + solExp.Nodes[0].Text + ".prj"))
+                    writer.Serialize(textWriter, pfl);
             }
         }
 
@@ -121,10 +119,9 @@ namespace LorreNo
             // This instance is replaced by the deserialized one.
             ProjectFilesList pfl = new ProjectFilesList();
             XmlSerializer reader = new XmlSerializer(typeof(ProjectFilesList));
-            TextReader textReader = new StreamReader(filepath);
-            // Malformed XML throws InvalidOperationException, and the reader is then not closed.
-            pfl = (ProjectFilesList)reader.Deserialize(textReader);
-            textReader.Close();
+            // Malformed XML throws InvalidOperationException, and the reader is closed as well.
+            using (TextReader textReader = new StreamReader(filepath))
+                pfl = (ProjectFilesList)reader.Deserialize(textReader);
             return pfl;
         }
     }

@@ -66,6 +66,9 @@ namespace LorreNo.Tests
                 BaseModule uart = Of(bsp, ItemType.UARTCore), timer = Of(bsp, ItemType.TimerCore);
                 LorreNo.Modules.Location.MemoryLocation location = (LorreNo.Modules.Location.MemoryLocation)Of(bsp, ItemType.Location);
                 location.mSize.Size = 64;
+                // The grid sets the parity from the name picked in its list.
+                System.ComponentModel.PropertyDescriptor parity = System.ComponentModel.TypeDescriptor.GetProperties(uart)["Parity"];
+                parity.SetValue(uart, parity.Converter.ConvertFromString("Even"));
                 ((LorreNo.Modules.Timer.TimerPWM)Of(bsp, ItemType.TimerPWM)).OutputFrequency.Value = 50;
                 h.Click("tsb_SaveAll_Click");
                 h.Link(Of(bsp, ItemType.UARTRx), uart, 0);
@@ -99,6 +102,7 @@ namespace LorreNo.Tests
                 Assert.Equal(Of(bsp, ItemType.UARTRx).Name, uart.NameGet(Structure.Receiver));
                 Assert.Equal(Of(bsp, ItemType.DMACore).Name, location.NameGet(Structure.Bridge));
                 Assert.Equal(64, location.mSize.Size);
+                Assert.Equal(ParityTypes.Even, ((LorreNo.Modules.UART.UARTCore)uart).Parity);
                 Assert.Equal(50, ((LorreNo.Modules.Timer.TimerPWM)Of(bsp, ItemType.TimerPWM)).OutputFrequency.Value);
                 InterfaceCore point = (InterfaceCore)bsp.Controls[timer.NameGet(Structure.Interface)];
                 Assert.Equal(Of(bsp, ItemType.Clock).Name, point.NameGet(Structure.To));
@@ -116,6 +120,36 @@ namespace LorreNo.Tests
                 Assert.Equal(3, new LocationInfoNameConverter().GetStandardValues(null).Count);
             });
             SelectedBSP.DefinedComponents.Clear();
+        }
+
+        [Fact]
+        public void HardwareLibraryCreatorSavesTheLibraryItOpened()
+        {
+            FormHarness.Run(h =>
+            {
+                string good = System.IO.Path.Combine(h.Folder, "good.hwl"), bad = System.IO.Path.Combine(h.Folder, "bad.hwl");
+                HwLibrary library = new HwLibrary();
+                library.HwLibraryItems.Add(new HwLibraryItem());
+                HwLibrary.Save(library, good);
+                File.WriteAllText(bad, "not a library");
+                using (HwLibraryCreator creator = new HwLibraryCreator())
+                {
+                    System.Reflection.BindingFlags own = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                    System.Action<string> open = file =>
+                    {
+                        ((OpenFileDialog)typeof(HwLibraryCreator).GetField("ofdOpenHWL", own).GetValue(creator)).FileName = file;
+                        typeof(HwLibraryCreator).GetMethod("ofdOpenHWL_FileOk", own).Invoke(creator, new object[] { creator, new System.ComponentModel.CancelEventArgs() });
+                    };
+                    open(good);
+                    Assert.Single(((HwLibrary)((PropertyGrid)creator.Controls["pgHWL"]).SelectedObject).HwLibraryItems);
+
+                    // A file that is no library is not opened, and Save still writes the open one.
+                    Assert.ThrowsAny<System.Exception>(() => open(bad));
+                    typeof(HwLibraryCreator).GetMethod("btnSaveHWL_Click", own).Invoke(creator, new object[] { creator, System.EventArgs.Empty });
+                    Assert.Equal("not a library", File.ReadAllText(bad));
+                    Assert.Single(HwLibrary.Load(good).HwLibraryItems);
+                }
+            });
         }
 
         [Fact]

@@ -31,7 +31,7 @@ namespace LorreNo.DesignLanguage.Function
 
         private int _IterationCount = 1;
         [Browsable(false)]
-        public int IterationCount
+        public override int IterationCount
         {
             get { return _IterationCount; }
             set { _IterationCount = value; }
@@ -39,7 +39,7 @@ namespace LorreNo.DesignLanguage.Function
 
         private int _Probability = 99;
         [Browsable(false)]
-        public int Probability
+        public override int Probability
         {
             get { return _Probability; }
             set { _Probability = value; }

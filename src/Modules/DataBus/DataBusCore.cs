@@ -9,9 +9,9 @@ using ZedGraph;
 namespace LorreNo.Modules.DataBus
 {
     /// <summary>
-    /// Names "Width", but the property is BusWidth, so the grid selects no default from this.
+    /// The grid selects BusWidth first.
     /// </summary>
-    [DefaultProperty("Width")]
+    [DefaultProperty("BusWidth")]
     public class DataBusCore : BaseModule
     {
         RefList _RefList = new RefList();
@@ -121,13 +121,12 @@ namespace LorreNo.Modules.DataBus
             // Lists the types that may be right-dragged onto the bus to hang off it.
             ItemTypeAssign(ItemTypeOwner.Draggable , ItemType.Location , ItemType.UARTCore  ,ItemType.TimerCore ,ItemType.PortCore  ,ItemType.DMACore,ItemType.Clock, ItemType.I2CCore  );
   
-            // The shape is redrawn and the region rebuilt on every paint.
+            // The shape is redrawn on every paint, and the region rebuilt when its size changes.
             this.Paint += new PaintEventHandler(DataBus_Paint);
         }
 
         private void DataBus_Paint(object sender, PaintEventArgs e)
         {
-            // A new path, pen and Region are created on each paint and none is disposed.
             GraphicsPath gp = new GraphicsPath(System.Drawing.Drawing2D.FillMode.Winding);
             Rectangle r   =this.ClientRectangle ;
             // A 10-pixel margin; with 200 by 75 the outline box is 180 by 55 at (10,10).
@@ -148,7 +147,9 @@ namespace LorreNo.Modules.DataBus
 			                    new Point   (r.X + 10          , r.Y + 3 * r.Height /4 ) ,
                                 new Point   (r.X +10       ,  r.Y + r.Height  )
                                           } ;
-            e.Graphics.DrawPolygon(new System. Drawing.Pen(this.FlatAppearance .BorderColor,2.0f), pts); 
+            System.Drawing.Pen pen = new System. Drawing.Pen(this.FlatAppearance .BorderColor,2.0f);
+            e.Graphics.DrawPolygon(pen, pts); 
+            pen.Dispose();
             // This widens r after its last use, so it has no effect on the drawing.
             r.Inflate(1, 1);
 
@@ -157,7 +158,13 @@ namespace LorreNo.Modules.DataBus
                 gp.AddPolygon(pts);
                 // Clipping the control to the arrow means clicks outside it are not taken, and
                 // also cuts off the outer half of the 2-pixel outline drawn above.
-                this.Region = new Region(gp);
+                // Setting it repaints the control, so it is set only when the arrow's size changes.
+                Region region = new Region(gp);
+                if (this.Region == null || !this.Region.Equals(region, e.Graphics))
+                    this.Region = region;
+                else
+                    region.Dispose();
+                gp.Dispose();
  
          }
 

@@ -8,7 +8,7 @@ using System.Drawing.Drawing2D;
 namespace LorreNo.Modules.Location
 {
     //Memory module    
-    [DefaultProperty("MemorySize")]
+    [DefaultProperty("mSize")]
     public class MemoryLocation : BaseModule
     {
         private RefList _RefList = new RefList();

@@ -95,26 +95,34 @@ namespace LorreNo.Modules.Timer
 		  void TimerCore_Paint(object sender, PaintEventArgs e)
 		  {
 				GraphicsPath gp = new GraphicsPath(FillMode.Winding);
+				Pen pen = new Pen(this.FlatAppearance.BorderColor,2);
 
 				Rectangle cr = this.ClientRectangle;
 				// The 10-pixel inset keeps the 2-pixel pen inside the button; at 100x100 the
 				// circle spans 80x80 starting at (10,10).
 				cr.Inflate(-10, -10);
-				e.Graphics.DrawEllipse(new Pen(this.FlatAppearance.BorderColor,2), cr);
+				e.Graphics.DrawEllipse(pen, cr);
 				// The four tick marks each cover one eighth of the circle's width or height; at 80
 				// pixels each tick is 10 pixels long, drawn inward from the top, bottom, left and
 				// right edges.
-				e.Graphics.DrawLines(new Pen(this.FlatAppearance.BorderColor,2), new Point[] { new Point(cr.X + cr.Width / 2, cr.Y), new Point(cr.X + cr.Width / 2, cr.Y + cr.Height / 8) });
-				e.Graphics.DrawLines(new Pen(this.FlatAppearance.BorderColor,2), new Point[] { new Point(cr.X + cr.Width / 2, cr.Bottom), new Point(cr.X + cr.Width / 2, cr.Y + 7 * cr.Height / 8) });
-				e.Graphics.DrawLines(new Pen(this.FlatAppearance.BorderColor,2), new Point[] { new Point(cr.X, cr.Y + cr.Height / 2), new Point(cr.X + cr.Width / 8, cr.Y + cr.Height / 2) });
-				e.Graphics.DrawLines(new Pen(this.FlatAppearance.BorderColor,2), new Point[] { new Point(cr.X + 7 * cr.Width / 8, cr.Y + cr.Height / 2), new Point(cr.X + cr.Width, cr.Y + cr.Height / 2) });
+				e.Graphics.DrawLines(pen, new Point[] { new Point(cr.X + cr.Width / 2, cr.Y), new Point(cr.X + cr.Width / 2, cr.Y + cr.Height / 8) });
+				e.Graphics.DrawLines(pen, new Point[] { new Point(cr.X + cr.Width / 2, cr.Bottom), new Point(cr.X + cr.Width / 2, cr.Y + 7 * cr.Height / 8) });
+				e.Graphics.DrawLines(pen, new Point[] { new Point(cr.X, cr.Y + cr.Height / 2), new Point(cr.X + cr.Width / 8, cr.Y + cr.Height / 2) });
+				e.Graphics.DrawLines(pen, new Point[] { new Point(cr.X + 7 * cr.Width / 8, cr.Y + cr.Height / 2), new Point(cr.X + cr.Width, cr.Y + cr.Height / 2) });
 				// The clip region is grown by one pixel so the outer half of the pen stroke is not
 				// cut off.
 				cr.Inflate(1, 1);
 				gp.AddEllipse(cr);
-				// Region is replaced on every paint, so clicks and drawing are limited to the
-				// circle and never reach the square corners.
-				Region = new Region(gp);
+				// Region is replaced when the circle's size changes, so clicks and drawing are limited
+				// to the circle and never reach the square corners. Setting it repaints the control,
+				// so it is not set again on every paint.
+				Region region = new Region(gp);
+				if (Region == null || !Region.Equals(region, e.Graphics))
+					Region = region;
+				else
+					region.Dispose();
+				gp.Dispose();
+				pen.Dispose();
 		  }
     }
 }

@@ -132,12 +132,15 @@ namespace LorreNo.Modules.Timer
             Rectangle r = ClientRectangle;
             Pen pen = new Pen(this.FlatAppearance.BorderColor, 1.0f);
 
-            pen.CustomEndCap = new System.Drawing.Drawing2D.AdjustableArrowCap(4, 7, true);
+            System.Drawing.Drawing2D.AdjustableArrowCap cap = new System.Drawing.Drawing2D.AdjustableArrowCap(4, 7, true);
+            pen.CustomEndCap = cap;
 
             // Integer division sets the x positions, so the last arrow sits at the right edge,
             // where it may be clipped.
             for (int i = 1; i <= 6; i++)
                 e.Graphics.DrawLine(pen, new Point(r.X + i * r.Width / 6, r.Y + r.Height - 1), new Point(r.X + i * r.Width / 6, r.Y + r.Height - 1 - 17));
+            cap.Dispose();
+            pen.Dispose();
         }
     }
 

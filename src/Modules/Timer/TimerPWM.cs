@@ -77,8 +77,7 @@ namespace LorreNo.Modules.Timer
         }
 
         /// <summary>
-        /// Only values of 100 or below are kept; anything larger is ignored. Negative values are
-        /// not rejected.
+        /// Only values from 0 to 100 are kept; anything else is ignored.
         /// </summary>
         [Category("Configuration"), Description("the length of the positive edge in terms of percentage, minimum value is 0, maximum value is 100"), Browsable(true), ModuleData]
         public int DutyCycle
@@ -89,7 +88,7 @@ namespace LorreNo.Modules.Timer
             }
             set
             {
-                if (value <= 100)
+                if (value >= 0 && value <= 100)
                     _DutyCycle = value;
             }
         }
@@ -171,21 +170,31 @@ namespace LorreNo.Modules.Timer
                         new Point(
 						    M.X, M.Y+M.Height)
 					    };
-            e.Graphics.DrawPolygon(new Pen(FlatAppearance.BorderColor, 2), b);
+            Pen pen = new Pen(FlatAppearance.BorderColor, 2);
+            e.Graphics.DrawPolygon(pen, b);
+            pen.Dispose();
             // Growing the rectangle by 1 moves the letters slightly outward. It has no effect on
             // the polygon, which was already built.
             M.Inflate(1, 1);
 
             gp.AddPolygon(b);
-            e.Graphics.DrawString("P", Font, new SolidBrush(FlatAppearance.BorderColor), new Point(
+            SolidBrush brush = new SolidBrush(FlatAppearance.BorderColor);
+            e.Graphics.DrawString("P", Font, brush, new Point(
                             M.X + 3, M.Y + 3));
-            e.Graphics.DrawString("W", Font, new SolidBrush(FlatAppearance.BorderColor), new Point(
+            e.Graphics.DrawString("W", Font, brush, new Point(
                             M.X + 2 * M.Width / 5 + 3, M.Y + 3));
-            e.Graphics.DrawString("M", Font, new SolidBrush(FlatAppearance.BorderColor), new Point(
+            e.Graphics.DrawString("M", Font, brush, new Point(
                             M.X + 4 * M.Width / 5 + 3, M.Y + 3));
+            brush.Dispose();
 
-            // This is rebuilt on every paint, so the clickable shape follows changes in size.
-            Region = new Region(gp);
+            // This is rebuilt when the shape's size changes, so the clickable shape follows it.
+            // Setting it repaints the control, so it is not set again on every paint.
+            Region region = new Region(gp);
+            if (Region == null || !Region.Equals(region, e.Graphics))
+                Region = region;
+            else
+                region.Dispose();
+            gp.Dispose();
 
 
 

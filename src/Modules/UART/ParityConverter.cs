@@ -8,8 +8,10 @@ using System.Resources;
 
 namespace LorreNo.Modules.UART
 {
-    public class ParityConverter : StringConverter
+    public class ParityConverter : EnumConverter
     {
+        public ParityConverter() : base(typeof(ParityTypes)) { }
+
         public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
         {
              
@@ -20,16 +22,16 @@ namespace LorreNo.Modules.UART
         public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
         {
              
-            // Offers the ParityTypes enum names as the drop-down list, so adding an enum member
-            // adds a choice.
-            return new TypeConverter.StandardValuesCollection(Enum.GetNames(typeof(ParityTypes)));
+            // Offers the ParityTypes members, shown by name, as the drop-down list, so adding an
+            // enum member adds a choice.
+            return new TypeConverter.StandardValuesCollection(Enum.GetValues(typeof(ParityTypes)));
         }
 
         public override bool GetStandardValuesExclusive(ITypeDescriptorContext context)
         {
              
-            // Not exclusive, so the grid also accepts typed text that is not one of the enum
-            // names.
+            // Not exclusive, so the grid also takes typed text; a name that is not a member is
+            // refused.
             return false;
         }
 

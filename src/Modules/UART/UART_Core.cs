@@ -14,10 +14,9 @@ namespace LorreNo.Modules.UART
         private bool _TX; 
 
         /// <summary>
-        /// DefaultValue(true) does not match the field's initial false, so the grid shows a fresh
-        /// instance's values as changed from the default.
+        /// DefaultValue(false) matches the field's initial false, so a reset turns the mode off.
         /// </summary>
-        [Category("Modes"), Browsable(true), Description("is rx enabled?"), DefaultValue(true)]
+        [Category("Modes"), Browsable(true), Description("is rx enabled?"), DefaultValue(false)]
         public bool RX
         {
             get
@@ -29,7 +28,7 @@ namespace LorreNo.Modules.UART
                 _RX = value;
             }
         }
-        [Category("Modes"), Browsable(true), Description("is tx enabled?"), DefaultValue(true)]
+        [Category("Modes"), Browsable(true), Description("is tx enabled?"), DefaultValue(false)]
         public bool TX
         {
             get
@@ -173,11 +172,11 @@ namespace LorreNo.Modules.UART
         }
         /// <summary>
         /// ParityConverter maps between the grid's text and ParityTypes; the default is given as
-        /// text and not as an enum value.
+        /// an enum value.
         /// </summary>
         [LorreNo.ModuleData]
         [Category("Communication"), Browsable(true), Description("parity")]
-        [TypeConverterAttribute(typeof(ParityConverter)), DefaultValue("None")]
+        [TypeConverterAttribute(typeof(ParityConverter)), DefaultValue(ParityTypes.None)]
         public ParityTypes Parity
         {
             get
