@@ -51,14 +51,22 @@ namespace LorreNo
         }
 
         /// <summary>
-        /// The path is recorded after Load, so if loading throws, Save keeps writing the old
-        /// library to its own file.
+        /// The path is recorded after Load, so a file that is no library is refused with a
+        /// message, and Save keeps writing the old library to its own file.
         /// </summary>
         private void ofdOpenHWL_FileOk(object sender, CancelEventArgs e)
         {
             // Replaces the library object, so the grid must be pointed at the new instance or it
             // keeps editing the old one.
-            CurrentLibrary = HwLibrary.Load(ofdOpenHWL.FileName);
+            try
+            {
+                CurrentLibrary = HwLibrary.Load(ofdOpenHWL.FileName);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Error");
+                return;
+            }
             currentFilePath = ofdOpenHWL.FileName;
             pgHWL.SelectedObject = CurrentLibrary;
         }

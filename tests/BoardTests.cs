@@ -143,8 +143,9 @@ namespace LorreNo.Tests
                     open(good);
                     Assert.Single(((HwLibrary)((PropertyGrid)creator.Controls["pgHWL"]).SelectedObject).HwLibraryItems);
 
-                    // A file that is no library is not opened, and Save still writes the open one.
-                    Assert.ThrowsAny<System.Exception>(() => open(bad));
+                    // A file that is no library is refused, and Save still writes the open one.
+                    open(bad);
+                    Assert.Contains("XML", h.Messages[0]);
                     typeof(HwLibraryCreator).GetMethod("btnSaveHWL_Click", own).Invoke(creator, new object[] { creator, System.EventArgs.Empty });
                     Assert.Equal("not a library", File.ReadAllText(bad));
                     Assert.Single(HwLibrary.Load(good).HwLibraryItems);
