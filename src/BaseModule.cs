@@ -295,6 +295,19 @@ namespace LorreNo
         }
 
         /// <summary>
+        /// Clips the block to the path. Setting Region repaints the block, so a paint sets it only
+        /// when the path gives another region.
+        /// </summary>
+        protected void RegionUpdate(System.Drawing.Drawing2D.GraphicsPath gp, Graphics g)
+        {
+            Region region = new Region(gp);
+            if (Region == null || !Region.Equals(region, g))
+                Region = region;
+            else
+                region.Dispose();
+        }
+
+        /// <summary>
         /// The block on the same page that the link names, or null.
         /// </summary>
         private BaseModule LinkedGet(Structure s)

@@ -159,11 +159,7 @@ namespace LorreNo.Modules.DataBus
                 // Clipping the control to the arrow means clicks outside it are not taken, and
                 // also cuts off the outer half of the 2-pixel outline drawn above.
                 // Setting it repaints the control, so it is set only when the arrow's size changes.
-                Region region = new Region(gp);
-                if (this.Region == null || !this.Region.Equals(region, e.Graphics))
-                    this.Region = region;
-                else
-                    region.Dispose();
+                RegionUpdate(gp, e.Graphics);
                 gp.Dispose();
  
          }

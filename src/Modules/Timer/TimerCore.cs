@@ -116,11 +116,7 @@ namespace LorreNo.Modules.Timer
 				// Region is replaced when the circle's size changes, so clicks and drawing are limited
 				// to the circle and never reach the square corners. Setting it repaints the control,
 				// so it is not set again on every paint.
-				Region region = new Region(gp);
-				if (Region == null || !Region.Equals(region, e.Graphics))
-					Region = region;
-				else
-					region.Dispose();
+				RegionUpdate(gp, e.Graphics);
 				gp.Dispose();
 				pen.Dispose();
 		  }

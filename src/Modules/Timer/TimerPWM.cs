@@ -189,11 +189,7 @@ namespace LorreNo.Modules.Timer
 
             // This is rebuilt when the shape's size changes, so the clickable shape follows it.
             // Setting it repaints the control, so it is not set again on every paint.
-            Region region = new Region(gp);
-            if (Region == null || !Region.Equals(region, e.Graphics))
-                Region = region;
-            else
-                region.Dispose();
+            RegionUpdate(gp, e.Graphics);
             gp.Dispose();
 
 
