@@ -22,10 +22,10 @@ namespace LorreNo
         {
             if (destinationType == typeof(string) && value is AccessRights)
             {
-                AccessRights SPoint = (AccessRights)value;
+                AccessRights accessRights = (AccessRights)value;
                 // bool prints as "True" or "False", and bool.Parse accepts these back in any
                 // letter case.
-                return "RE:" + SPoint.Readable + ",WR:" + SPoint.Writable + ",RW:" + SPoint.Rewritable;
+                return "RE:" + accessRights.Readable + ",WR:" + accessRights.Writable + ",RW:" + accessRights.Rewritable;
             }
 
             return base.ConvertTo(context, culture, value, destinationType);
@@ -52,11 +52,11 @@ namespace LorreNo
                     string v1 = ((string)v.GetValue(0)).Substring(3);
                     string v2 = ((string)v.GetValue(1)).Substring(3);
                     string v3 = ((string)v.GetValue(2)).Substring(3);
-                    AccessRights SPoint = new AccessRights();
-                    SPoint.Readable = bool.Parse(v1);
-                    SPoint.Writable = bool.Parse(v2);
-                    SPoint.Rewritable = bool.Parse(v3);
-                    return SPoint;
+                    AccessRights accessRights = new AccessRights();
+                    accessRights.Readable = bool.Parse(v1);
+                    accessRights.Writable = bool.Parse(v2);
+                    accessRights.Rewritable = bool.Parse(v3);
+                    return accessRights;
                 }
                 catch
                 {

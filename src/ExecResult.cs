@@ -81,10 +81,10 @@ namespace LorreNo
             // Add some randomly generated points
             for (int i = 1; i < 5; i++)
             {
-                double y = (double)i;
-                double x = 100 + rand.NextDouble() * (double)(100);
-                double x2 = 100 + rand.NextDouble() * (double)(100);
-                double x3 = 100 + rand.NextDouble() * (double)(100);
+                double y = i;
+                double x = 100 + rand.NextDouble() * 100;
+                double x2 = 100 + rand.NextDouble() * 100;
+                double x3 = 100 + rand.NextDouble() * 100;
 
                 list.Add(x, y);
                 list2.Add(x2, y);

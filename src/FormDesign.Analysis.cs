@@ -19,7 +19,6 @@ namespace LorreNo
     public partial class FormDesign : Form
     {
         #region CDFG
-        //CDFG OPTION DONE
         private void CDFGJob (string filename)
         {
             //IR file to be generated
@@ -35,7 +34,7 @@ namespace LorreNo
             List<string> components;
 
             //FOR EXPRESSION
-            ButtonModifiedCDFGExp modifiedCDFGEspNode;
+            ButtonModifiedCDFGExp modifiedCDFGExpNode;
             ResourceScheduleResults resourceScheduleResults;
 
             //FOR ELSE
@@ -102,17 +101,17 @@ namespace LorreNo
                         break;
                     #endregion
 
-                    #region ModifiedCDFGEspItem
+                    #region ModifiedCDFGExpItem
                     //EXPRESSIONS
                     case ItemType.If:
                     case ItemType.ElseIf:
                     case ItemType.Loop:
                     case ItemType.Expressions:
 
-                        modifiedCDFGEspNode = new ButtonModifiedCDFGExp();
+                        modifiedCDFGExpNode = new ButtonModifiedCDFGExp();
 
                         //name
-                        modifiedCDFGEspNode.Name = itemController.Name;
+                        modifiedCDFGExpNode.Name = itemController.Name;
 
                         //typeNameTable
                         foreach (TypeName t in itemController.TypeNameTable)
@@ -121,24 +120,24 @@ namespace LorreNo
                             if (t.Type == Structure.ExpandedListFirst)
                             {
                                 //add the component
-                                modifiedCDFGEspNode.TypeNameTable.Add(t);
+                                modifiedCDFGExpNode.TypeNameTable.Add(t);
                             }
                             //add other components as well
                             if (t.Type == Structure.Stepper)
                             {
-                                modifiedCDFGEspNode.TypeNameTable.Add(t);
+                                modifiedCDFGExpNode.TypeNameTable.Add(t);
                             }
                             if (t.Type == Structure.Following)
                             {
-                                modifiedCDFGEspNode.TypeNameTable.Add(t);
+                                modifiedCDFGExpNode.TypeNameTable.Add(t);
                             }
                         }
 
                         //multipleExpr
-                        modifiedCDFGEspNode.MultipleExpressions = itemController.MultipleExpressions;
+                        modifiedCDFGExpNode.MultipleExpressions = itemController.MultipleExpressions;
                         
                         //i guess that's all. add to list
-                        irFile.ButtonModifiedCDFGList.Add ((ButtonModifiedCDFG)modifiedCDFGEspNode);
+                        irFile.ButtonModifiedCDFGList.Add (modifiedCDFGExpNode);
 
                         //RESOURCE SCHEDULES
                         resourceScheduleResults = ResourceScheduleResults.ResourceSchedule(
@@ -197,7 +196,7 @@ namespace LorreNo
         }
         #endregion
         
-        #region Resource Scheduler DONE
+        #region Resource Scheduler
         private void tsbResourceScheduler_Click(object sender, EventArgs e)
         {
             if (pgProperties.SelectedObject is BaseModule)
@@ -223,7 +222,7 @@ namespace LorreNo
         }
         #endregion
          
-        #region Reference Table DONE
+        #region Reference Table
         private void tsbReferenceTable_Click(object sender, EventArgs e)
         {
             if (pgProperties.SelectedObject is BaseModule)
@@ -337,7 +336,7 @@ namespace LorreNo
                     // 1, so path i sits on row i + 1.
                     if (p.Contains(s))
                         pps[blockNames.IndexOf(s)].Add(
-                            (float)er.TimeList[er.PathList.IndexOf(p)] / (float)p.Count,
+                            (float)er.TimeList[er.PathList.IndexOf(p)] / p.Count,
                             er.PathList.IndexOf(p) + 1);
                     else
                         pps[blockNames.IndexOf(s)].Add(0, er.PathList.IndexOf(p) + 1);
@@ -357,7 +356,7 @@ namespace LorreNo
             }
 
 
-            TextObj text = new TextObj("best case", (float)er.MinimumEnd, (float)er.MinimumEndPath);
+            TextObj text = new TextObj("best case", er.MinimumEnd, er.MinimumEndPath);
             text.Location.CoordinateFrame = CoordType.AxisXYScale;
             text.Location.AlignH = AlignH.Left;
             text.Location.AlignV = AlignV.Center;
@@ -365,7 +364,7 @@ namespace LorreNo
             text.FontSpec.IsBold = true;
             myPane.GraphObjList.Add(text);
 
-            text = new TextObj("worst case", (float)er.MaximumEnd, (float)er.MaximumEndPath);
+            text = new TextObj("worst case", er.MaximumEnd, er.MaximumEndPath);
             text.Location.CoordinateFrame = CoordType.AxisXYScale;
             text.Location.AlignH = AlignH.Left;
             text.Location.AlignV = AlignV.Center;
@@ -419,15 +418,15 @@ namespace LorreNo
                 ExecResult f2 = Eval(itemController, blockNames);
                 f1.PathList.AddRange(f2.PathList);
 
-                //take a ravage probability
-                float probRavage = 0;
+                //take an average probability
+                float probAverage = 0;
                 // A zero Probability weights the body by the full IterationCount; otherwise it is
                 // weighted by the expected share of iterations. Example: IterationCount 3 with
                 // Probability 50 gives 1.5.
                 if (currentComponent.Probability == 0)
-                    probRavage = currentComponent.IterationCount;
+                    probAverage = currentComponent.IterationCount;
                 else
-                    probRavage = currentComponent.IterationCount * (currentComponent.Probability / 100f);
+                    probAverage = currentComponent.IterationCount * (currentComponent.Probability / 100f);
                 
 
                 int exprTime = 0;
@@ -439,7 +438,7 @@ namespace LorreNo
                 // 1.5) = 9.
                 foreach (int t in f2.TimeList)
                 {
-                    f1.TimeList.Add((int)Math.Ceiling((t + exprTime) * probRavage));
+                    f1.TimeList.Add((int)Math.Ceiling((t + exprTime) * probAverage));
                 }
                 
                 used = true;

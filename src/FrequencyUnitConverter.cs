@@ -22,8 +22,8 @@ namespace LorreNo
         {
             if (destinationType == typeof(string) && value is FrequencyUnit)
             {
-                FrequencyUnit SPoint = (FrequencyUnit)value;
-                return "VA:" + SPoint.Value + ",UN:" + SPoint.Unit;
+                FrequencyUnit frequencyUnit = (FrequencyUnit)value;
+                return "VA:" + frequencyUnit.Value + ",UN:" + frequencyUnit.Unit;
             }
             if (destinationType == typeof(FrequencyUnit) && value is FrequencyUnit)
                 return value;
@@ -50,12 +50,12 @@ namespace LorreNo
                     // Example: "VA:50,UN:X" gives a Value of 50 and the unit text "X".
                     string v1 = ((string)v.GetValue(0)).Substring(3);
                     string v2 = ((string)v.GetValue(1)).Substring(3);
-                    FrequencyUnit SPoint = new FrequencyUnit();
-                    SPoint.Value = Int32.Parse(v1);
+                    FrequencyUnit frequencyUnit = new FrequencyUnit();
+                    frequencyUnit.Value = Int32.Parse(v1);
                     // Enum.Parse is case-sensitive here and also accepts a numeric string that is
                     // not a defined member.
-                    SPoint.Unit = (FrequencyValueUnits)Enum.Parse(typeof(FrequencyValueUnits), v2);
-                    return SPoint;
+                    frequencyUnit.Unit = (FrequencyValueUnits)Enum.Parse(typeof(FrequencyValueUnits), v2);
+                    return frequencyUnit;
                 }
                 catch
                 {

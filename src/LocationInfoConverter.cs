@@ -22,10 +22,10 @@ namespace LorreNo
         {
             if (destinationType == typeof(string) && value is LocationInfo)
             {
-                LocationInfo SPoint = (LocationInfo)value;
+                LocationInfo locationInfo = (LocationInfo)value;
                 // The three-character prefixes matter: ConvertFrom drops exactly three characters
                 // from each comma-separated part.
-                return "NU:" + SPoint.Number + ",NA:" + SPoint.Name;
+                return "NU:" + locationInfo.Number + ",NA:" + locationInfo.Name;
             }
 
             return base.ConvertTo(context, culture, value, destinationType);
@@ -51,10 +51,10 @@ namespace LorreNo
                     // comma is cut off at that comma.
                     string v1 = ((string)v.GetValue(0)).Substring(3);
                     string v2 = ((string)v.GetValue(1)).Substring(3);
-                    LocationInfo SPoint = new LocationInfo();
-                    SPoint.Number = Int32.Parse(v1);
-                    SPoint.Name = v2;
-                    return SPoint;
+                    LocationInfo locationInfo = new LocationInfo();
+                    locationInfo.Number = Int32.Parse(v1);
+                    locationInfo.Name = v2;
+                    return locationInfo;
                 }
                 catch
                 {

@@ -35,9 +35,9 @@ namespace LorreNo
         public static void Save(Options opt)
         {
             XmlSerializer xmlSerializer = new XmlSerializer(typeof(Options));
-            TextWriter reader = new StreamWriter(Application.StartupPath + @"\" + "Options.opt");
-            xmlSerializer.Serialize(reader, opt);
-            reader.Close();
+            TextWriter writer = new StreamWriter(Application.StartupPath + @"\" + "Options.opt");
+            xmlSerializer.Serialize(writer, opt);
+            writer.Close();
         }
 
         /// <summary>

@@ -21,8 +21,8 @@ namespace LorreNo
         {
             if (destinationType == typeof(string) && value is Resources)
             {
-                Resources SPoint = (Resources)value;
-                return "CL:" + SPoint.CLBCount + ",IO:" + SPoint.IOCount;
+                Resources resources = (Resources)value;
+                return "CL:" + resources.CLBCount + ",IO:" + resources.IOCount;
             }
 
             return base.ConvertTo(context, culture, value, destinationType);
@@ -49,10 +49,10 @@ namespace LorreNo
                     // second comma is ignored.
                     string v1 = ((string)v.GetValue(0)).Substring(3);
                     string v2 = ((string)v.GetValue(1)).Substring(3);
-                    Resources SPoint = new Resources();
-                    SPoint.CLBCount = Int32.Parse(v1);
-                    SPoint.IOCount = Int32.Parse(v2);
-                    return SPoint;
+                    Resources resources = new Resources();
+                    resources.CLBCount = Int32.Parse(v1);
+                    resources.IOCount = Int32.Parse(v2);
+                    return resources;
                 }
                 catch
                 {

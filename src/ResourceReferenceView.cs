@@ -75,7 +75,7 @@ namespace LorreNo
 				{
 					 // Slice size is the reference count; a value of zero adds a slice with no
 					 // visible area.
-					 PieItem pie = mypane.AddPieSlice((double)rl[i].RefCount, rl[i].DisplayColor, Color.White, 45.0f, 0.0, rl[i].Name);
+					 PieItem pie = mypane.AddPieSlice(rl[i].RefCount, rl[i].DisplayColor, Color.White, 45.0f, 0.0, rl[i].Name);
 					 pie.LabelDetail.FontSpec.Size = 20.0f;
 					 pie.LabelType = PieLabelType.Name_Value;
 				}

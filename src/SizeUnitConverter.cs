@@ -22,8 +22,8 @@ namespace LorreNo
         {
             if (destinationType == typeof(string) && value is SizeUnit)
             {
-                SizeUnit SPoint = (SizeUnit)value;
-                return "SI:" + SPoint.Size + ",UN:" + SPoint.Unit;
+                SizeUnit sizeUnit = (SizeUnit)value;
+                return "SI:" + sizeUnit.Size + ",UN:" + sizeUnit.Unit;
             }
             if (destinationType == typeof(SizeUnit) && value is SizeUnit)
                 return value;
@@ -51,12 +51,12 @@ namespace LorreNo
                     // 64 and the unit text "X".
                     string v1 = ((string)v.GetValue(0)).Substring(3);
                     string v2 = ((string)v.GetValue(1)).Substring(3);
-                    SizeUnit SPoint = new SizeUnit();
-                    SPoint.Size = Int32.Parse(v1);
+                    SizeUnit sizeUnit = new SizeUnit();
+                    sizeUnit.Size = Int32.Parse(v1);
                     // Enum.Parse is case-sensitive here and also accepts a numeric string that is
                     // not a defined member.
-                    SPoint.Unit = (SizeLengthUnits)Enum.Parse(typeof(SizeLengthUnits), v2);
-                    return SPoint;
+                    sizeUnit.Unit = (SizeLengthUnits)Enum.Parse(typeof(SizeLengthUnits), v2);
+                    return sizeUnit;
                 }
                 catch
                 {

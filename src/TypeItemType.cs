@@ -19,9 +19,9 @@ namespace LorreNo
             owner = ItemTypeOwner.None;
             item = ItemType.None ;
         }
-        public TypeItemType(ItemTypeOwner itemType, ItemType it)
+        public TypeItemType(ItemTypeOwner typeOwner, ItemType it)
         {
-            owner = itemType;
+            owner = typeOwner;
             item = it;
         }
         public ItemTypeOwner Type
