@@ -63,7 +63,7 @@ namespace LorreNo
 
         /// <summary>
         /// This value is static and marked ModuleData, so loading any saved interface overwrites
-        /// it. It is not incremented in the code shown.
+        /// it. Nothing increments it.
         /// </summary>
         [Browsable(true), ReadOnly(true), ModuleData]
         public static int InterfaceCounterGlobal

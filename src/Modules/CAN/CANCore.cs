@@ -5,7 +5,7 @@ using System.ComponentModel.Design;
 namespace LorreNo.Modules.CAN
 {
     /// <summary>
-    /// Names CLBCount as the default property, which this class does not declare in the code shown.
+    /// Names CLBCount as the default property, which this class does not declare.
     /// </summary>
     [DefaultProperty("CLBCount")]
     public class CANCore : BaseModule {

@@ -65,7 +65,7 @@ namespace LorreNo.Modules.CAN
 		  }
 		  /// <summary>
 		  /// Not marked Browsable(false), so it appears in the property grid, and no constructor
-		  /// shown here sets it.
+		  /// sets it.
 		  /// </summary>
 		  public CANCore OwnerCore
 		  {

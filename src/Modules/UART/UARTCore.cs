@@ -44,7 +44,7 @@ namespace LorreNo.Modules.UART
     
     
     /// <summary>
-    /// The default property names CLBCount, which this class does not declare in the code shown.
+    /// The default property names CLBCount, which this class does not declare.
     /// </summary>
     [DefaultProperty("CLBCount")]
     public class UARTCore : BaseModule {
