@@ -60,7 +60,7 @@ namespace LorreNo
 		private ToolStripMenuItem helpToolStripMenuItem;
 		private ToolStripMenuItem searchToolStripMenuItem;
 		private ToolStripMenuItem contentsToolStripMenuItem;
-		private ToolStripMenuItem ındexToolStripMenuItem;
+		private ToolStripMenuItem indexToolStripMenuItem;
 		private ToolStripMenuItem aboutIDEForFRHToolStripMenuItem;
 		#endregion
 
@@ -808,7 +808,7 @@ namespace LorreNo
 			hpDesign.SetHelpNavigator(this, HelpNavigator.Find);
 		}
 
-		#region ÜSTBÖLÜM VE ALTBÖLÜM
+		#region Upper and Lower Parts
 
 		public void HiddenBottom()
 		{
@@ -934,7 +934,7 @@ namespace LorreNo
 
 		#endregion
 
-		#region ÜSTSAÐBÖLÜM VE ÜSTSOLBÖLÜM
+		#region Upper Right and Upper Left Parts
 
 		public void HiddenRight()
 		{

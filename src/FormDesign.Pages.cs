@@ -15,7 +15,8 @@ using LorreNo.DesignLanguage.Function;
 
 namespace LorreNo {
 	/// <summary>
-	/// FormDesign의 요약 설명입니다.
+	/// The design pages: their mouse and key handlers, the loading and saving of each file type,
+	/// and the blocks dropped on them.
 	/// </summary>
 	public partial class FormDesign : Form {
 		////////////////////////////////////////////////

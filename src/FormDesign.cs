@@ -33,8 +33,8 @@ namespace LorreNo
                         // Sibling nodes are keyed by parent path + name with the backslashes
                         // removed, so ContainsKey on the parent's Nodes detects a name clash among
                         // siblings only.
-                        string path = (TwSolutionExplorer.SelectedNode.Parent.FullPath + "\\" + newFilename).Replace("\\", "");
-                        if (TwSolutionExplorer.SelectedNode.Parent.Nodes.ContainsKey(path))
+                        string directoryKey = (TwSolutionExplorer.SelectedNode.Parent.FullPath + "\\" + newFilename).Replace("\\", "");
+                        if (TwSolutionExplorer.SelectedNode.Parent.Nodes.ContainsKey(directoryKey))
                         {
                             MessageBox.Show("This filename has been owned by another file.", "Filename Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
@@ -42,22 +42,21 @@ namespace LorreNo
                         else
                         {
 
-                            TwSolutionExplorer.SelectedNode.Name = path;
+                            TwSolutionExplorer.SelectedNode.Name = directoryKey;
                             // Rename physical file
-                            string srcPath = diSelected.Parent.FullName + "\\" + newFilename;
-                            Directory.Move(diSelected.FullName, srcPath);
+                            string newDirectoryPath = diSelected.Parent.FullName + "\\" + newFilename;
+                            Directory.Move(diSelected.FullName, newDirectoryPath);
                         }
                         break;
                     case SolutionExplorerNodeType.prj:
-                        // Rename the note component
-                        string nodeName = newFilename;
-                        TwSolutionExplorer.SelectedNode.Name = nodeName;
+                        // Rename the node
+                        TwSolutionExplorer.SelectedNode.Name = newFilename;
                         // Changed filename of prj file and rename physical file 
-                        string srcPrjFile = fiSelected.Directory.FullName + "\\" + newFilename + ".prj";
-                        File.Move(fiSelected.FullName, srcPrjFile);
+                        string newPrjFile = fiSelected.Directory.FullName + "\\" + newFilename + ".prj";
+                        File.Move(fiSelected.FullName, newPrjFile);
                         // this directory/folder is the project directory/folder contains prj file and other files
-                        string srcPath2 = diSelected.Parent.FullName + "\\" + newFilename;
-                        Directory.Move(diSelected.FullName, srcPath2);
+                        string newProjectDirectory = diSelected.Parent.FullName + "\\" + newFilename;
+                        Directory.Move(diSelected.FullName, newProjectDirectory);
                         break;
                     case SolutionExplorerNodeType.bsp:
                     case SolutionExplorerNodeType.od:
@@ -72,8 +71,8 @@ namespace LorreNo
                             // case-sensitive, so "file.OD" is refused as a changed extension.
                             if (extension == Enum.GetName(typeof(SolutionExplorerNodeType), type))
                             {
-                                string path1 = (TwSolutionExplorer.SelectedNode.Parent.FullPath + "\\" + newFilename).Replace("\\", "");
-                                if (TwSolutionExplorer.SelectedNode.Parent.Nodes.ContainsKey(path1))
+                                string fileKey = (TwSolutionExplorer.SelectedNode.Parent.FullPath + "\\" + newFilename).Replace("\\", "");
+                                if (TwSolutionExplorer.SelectedNode.Parent.Nodes.ContainsKey(fileKey))
                                 {
                                     MessageBox.Show("This filename has been owned by another file.", "Filename Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                     return false;
@@ -81,10 +80,10 @@ namespace LorreNo
                                 else
                                 {
                                     // Changed filename of file and rename physical file 
-                                    string srcPath1 = fiSelected.Directory.FullName + "\\" + newFilename;
+                                    string newFilePath = fiSelected.Directory.FullName + "\\" + newFilename;
                                     try
                                     {
-                                        File.Move(fiSelected.FullName, srcPath1);
+                                        File.Move(fiSelected.FullName, newFilePath);
                                     }
                                     catch (Exception e)
                                     {
@@ -98,7 +97,7 @@ namespace LorreNo
                                     if (tcPages.TabPages.ContainsKey(TwSolutionExplorer.SelectedNode.Name))
                                     {
                                         TabPage selectedTabPage = tcPages.TabPages[TwSolutionExplorer.SelectedNode.Name];
-                                        selectedTabPage.Name = path1;
+                                        selectedTabPage.Name = fileKey;
                                         selectedTabPage.ToolTipText = fiSelected.Directory.FullName + "\\" + newFilename;
                                         // A trailing "*" marks unsaved edits and is carried over
                                         // to the new title.
@@ -111,7 +110,7 @@ namespace LorreNo
                                             selectedTabPage.Text = newFilename;
                                         }
                                     }
-                                    TwSolutionExplorer.SelectedNode.Name = path1;
+                                    TwSolutionExplorer.SelectedNode.Name = fileKey;
                                 }
                             }
                             else
@@ -621,23 +620,23 @@ namespace LorreNo
 
         private void ofdOpenAFile_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            string fileKey = ofdOpenAFile.FileName;
-            string filePath = fileKey.Replace("\\", "");
+            string filePath = ofdOpenAFile.FileName;
+            string fileKey = filePath.Replace("\\", "");
             if (ofdOpenAFile.FileName.EndsWith(".bsp"))
             {
-                OpenBSPFile(filePath, fileKey);
+                OpenBSPFile(fileKey, filePath);
             }
             else
             {
                 if (ofdOpenAFile.FileName.EndsWith(".od"))
                 {
-                    OpenODFile(filePath, fileKey);
+                    OpenODFile(fileKey, filePath);
                 }
                 else
                 {
                     if (ofdOpenAFile.FileName.EndsWith(".lorreno"))
                     {
-                        OpenLorreNoFile(filePath, fileKey);
+                        OpenLorreNoFile(fileKey, filePath);
                     }
                     else
                     {
