@@ -260,8 +260,6 @@ namespace LorreNo
                 if (bm.NameGet(Structure.Previous) == String.Empty &&
                     bm.NameGet(Structure.ExpandedListFirstItem) == String.Empty)
                 {
-                    ItemType type = ((SComponentTag)bm.Tag).type;
-
                     // The block leaves its owner's list, then its page.
                     string ownerName = bm.NameGet(Structure.BlockOwner);
                     if (ownerName != String.Empty)
@@ -348,8 +346,6 @@ namespace LorreNo
         /// </summary>
         private void TabPage_DragEnter(Object sender, DragEventArgs e)
         {
-            TabPage tp = (TabPage)sender;
-
             // dragging from toolbox
 
             if (e.Data.GetDataPresent(typeof(ToolboxItemTagInfo)))

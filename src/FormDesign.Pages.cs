@@ -434,7 +434,7 @@ namespace LorreNo {
 			switch(t.type) {
 				case ItemType.General: return new GeneralModule();
 				case ItemType.Array: return new ArrayModule();
-				case ItemType.Function: LorreNo.FunctionModule myFunction = new LorreNo.FunctionModule(); return myFunction;
+				case ItemType.Function: return new FunctionModule();
 				case ItemType.Loop: return new LoopModule();
 				case ItemType.If: return new IfModule();
 				case ItemType.ElseIf: return new ElseIfModule();
