@@ -180,12 +180,11 @@ namespace LorreNo
             w.Close();
         }
         /// <summary>
-        /// The new instance created first is always replaced by the result of Deserialize. The
-        /// reader is closed even if Deserialize throws.
+        /// The reader is closed even if Deserialize throws.
         /// </summary>
         public static HwLibrary Load(string filepath)
         {
-            HwLibrary temp = new HwLibrary();
+            HwLibrary temp;
             System.Xml.Serialization.XmlSerializer xs = new System.Xml.Serialization.XmlSerializer(typeof(HwLibrary));
             using (System.IO.TextReader r = new System.IO.StreamReader(filepath))
                 temp = (HwLibrary)xs.Deserialize(r);

@@ -35,11 +35,10 @@ namespace LorreNo
 					 // them, so "3:a:b" is parsed as number "3:a" and name "b".
 					 if (value.Contains(":"))
 					 {
-						  string temp = value;
 						  // int.Parse throws FormatException when the part before the last colon
 						  // is not a whole number, and in that case Name is left unchanged.
-						  Number = int.Parse(temp.Substring(0, temp.LastIndexOf(":")));
-						  _Name = temp.Substring(temp.LastIndexOf(":") + 1);
+						  Number = int.Parse(value.Substring(0, value.LastIndexOf(":")));
+						  _Name = value.Substring(value.LastIndexOf(":") + 1);
 					 }
 					 else
 					 {

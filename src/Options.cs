@@ -41,12 +41,11 @@ namespace LorreNo
         }
 
         /// <summary>
-        /// Throws if the file is missing or unreadable; the default built first is replaced by the
-        /// file contents.
+        /// Throws if the file is missing or unreadable.
         /// </summary>
         public static Options Load()
         {
-            Options opt = new Options();
+            Options opt;
             XmlSerializer xmlSerializer = new XmlSerializer(typeof(Options));
             using (TextReader reader = new StreamReader(Application.StartupPath + @"\" + "Options.opt"))
                 opt = (Options)xmlSerializer.Deserialize(reader);

@@ -116,8 +116,7 @@ namespace LorreNo
 
         public static ProjectFilesList Load(string filepath)
         {
-            // This instance is replaced by the deserialized one.
-            ProjectFilesList pfl = new ProjectFilesList();
+            ProjectFilesList pfl;
             XmlSerializer reader = new XmlSerializer(typeof(ProjectFilesList));
             // Malformed XML throws InvalidOperationException, and the reader is closed as well.
             using (TextReader textReader = new StreamReader(filepath))
