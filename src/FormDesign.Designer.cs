@@ -1097,10 +1097,10 @@ namespace LorreNo
 
 		public void ProjectFileAdd(string prjName, bool IsNewProject)
 		{
-			string new_str = prjName.Remove(prjName.LastIndexOf("."), 1);
+			string projectKey = prjName.Remove(prjName.LastIndexOf("."), 1);
 			string project_name = prjName.Substring(0, prjName.LastIndexOf("."));
 
-			TreeNode project = TwSolutionExplorer.Nodes.Add(new_str, project_name);
+			TreeNode project = TwSolutionExplorer.Nodes.Add(projectKey, project_name);
 			project.Tag = new SolutionExplorerNodeTagInfo(SolutionExplorerNodeType.prj);
 			project.ContextMenuStrip = cmsProject;
 			project.ImageKey = "Project.ico";
@@ -1129,57 +1129,57 @@ namespace LorreNo
 		private TreeNode PrepareNode(string filename)
 		{
 			SolutionExplorerNodeType type;
-			string _type;
+			string extension;
 
 			if (filename.Contains("."))
 			{
-				_type = filename.Substring(filename.LastIndexOf(".") + 1);
-				type = (SolutionExplorerNodeType)Enum.Parse(typeof(SolutionExplorerNodeType), _type);
+				extension = filename.Substring(filename.LastIndexOf(".") + 1);
+				type = (SolutionExplorerNodeType)Enum.Parse(typeof(SolutionExplorerNodeType), extension);
 			}
 			else
 			{
 				type = SolutionExplorerNodeType.Directory;
 			}
 
-			TreeNode _tn = new TreeNode(filename);
-			_tn.Tag = new SolutionExplorerNodeTagInfo(type);
+			TreeNode node = new TreeNode(filename);
+			node.Tag = new SolutionExplorerNodeTagInfo(type);
 
 			switch (type)
 			{
 				case SolutionExplorerNodeType.bsp:
-					_tn.ContextMenuStrip = cmsBSP;
-					_tn.ImageKey = "BSP.ico";
-					_tn.SelectedImageKey = "BSP.ico";
+					node.ContextMenuStrip = cmsBSP;
+					node.ImageKey = "BSP.ico";
+					node.SelectedImageKey = "BSP.ico";
 					break;
 
 				case SolutionExplorerNodeType.cdfg:
-					_tn.ContextMenuStrip = cmsFileStandard;
-					_tn.ImageKey = "CDFG.ico";
-					_tn.SelectedImageKey = "CDFG.ico";
+					node.ContextMenuStrip = cmsFileStandard;
+					node.ImageKey = "CDFG.ico";
+					node.SelectedImageKey = "CDFG.ico";
 					break;
 
 				case SolutionExplorerNodeType.od:
-					_tn.ContextMenuStrip = cmsOD;
-					_tn.ImageKey = "OD.ico";
-					_tn.SelectedImageKey = "OD.ico";
+					node.ContextMenuStrip = cmsOD;
+					node.ImageKey = "OD.ico";
+					node.SelectedImageKey = "OD.ico";
 					break;
 
 				case SolutionExplorerNodeType.lorreno:
-					_tn.ContextMenuStrip = cmsFileStandard;
-					_tn.ImageKey = "LorreNo.ico";
-					_tn.SelectedImageKey = "LorreNo.ico";
+					node.ContextMenuStrip = cmsFileStandard;
+					node.ImageKey = "LorreNo.ico";
+					node.SelectedImageKey = "LorreNo.ico";
 					break;
 
 				case SolutionExplorerNodeType.Directory:
-					_tn.ContextMenuStrip = cmsDirectory;
-					_tn.ImageIndex = 1;
-					_tn.SelectedImageIndex = 1;
+					node.ContextMenuStrip = cmsDirectory;
+					node.ImageIndex = 1;
+					node.SelectedImageIndex = 1;
 					break;
 			}
 
-			_tn.Text = FilenameLegal(_tn.Text);
+			node.Text = FilenameLegal(node.Text);
 
-			return _tn;
+			return node;
 		}
 
 		private bool FileExistingAdd(string filepath)
