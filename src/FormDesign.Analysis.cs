@@ -14,7 +14,8 @@ using ZedGraph;
 namespace LorreNo
 {
     /// <summary>
-    /// Tool Form
+    /// The analysis tools: the control/data-flow graph, the resource scheduler, the reference
+    /// table and the execution results, and the menu handlers.
     /// </summary>
     public partial class FormDesign : Form
     {
