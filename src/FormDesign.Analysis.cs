@@ -571,7 +571,7 @@ namespace LorreNo
             }
         }
 
-        private void eToolStripMenuItem_Click(object sender, EventArgs e)
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Saving before Close keeps the edits made since the last save.
             SaveAllFiles();

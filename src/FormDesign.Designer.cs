@@ -37,7 +37,7 @@ namespace LorreNo
 		private ToolStripSeparator toolStripSeparator3;
 		private ToolStripSeparator toolStripSeparator4;
 		private ToolStripSeparator toolStripSeparator5;
-		private ToolStripMenuItem eToolStripMenuItem;
+		private ToolStripMenuItem exitToolStripMenuItem;
 		private ToolStripMenuItem editToolStripMenuItem;
 		private ToolStripMenuItem viewToolStripMenuItem;
 		private ToolStripMenuItem codeToolStripMenuItem;
@@ -228,7 +228,7 @@ namespace LorreNo
 			this.saveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.saveAllToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
-			this.eToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.tsmiOptions = new System.Windows.Forms.ToolStripMenuItem();
 			this.tsmiHWLCreator = new System.Windows.Forms.ToolStripMenuItem();
@@ -354,7 +354,7 @@ namespace LorreNo
 			this.saveToolStripMenuItem,
 			this.saveAllToolStripMenuItem,
 			this.toolStripSeparator3,
-			this.eToolStripMenuItem});
+			this.exitToolStripMenuItem});
 			this.fileToolStripMenuItem.Text = "&File";
 			this.newToolStripMenuItem.DropDownItems.Add(this.tsmiMenuNewProject);
 			this.newToolStripMenuItem.Text = "&New";
@@ -368,8 +368,8 @@ namespace LorreNo
 			this.saveToolStripMenuItem.Click += new System.EventHandler(this.tsb_Save_Click);
 			this.saveAllToolStripMenuItem.Text = "Save A&ll";
 			this.saveAllToolStripMenuItem.Click += new System.EventHandler(this.tsb_SaveAll_Click);
-			this.eToolStripMenuItem.Text = "E&xit";
-			this.eToolStripMenuItem.Click += new System.EventHandler(this.eToolStripMenuItem_Click);
+			this.exitToolStripMenuItem.Text = "E&xit";
+			this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
 			this.toolsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.tsmiOptions,
 			this.tsmiHWLCreator});
