@@ -82,6 +82,7 @@ namespace LorreNo
                                         BaseModule oldFirstItem = (BaseModule)bm.Parent.Controls[oldFirstItemName];
                                         // remove first item from expanded list
                                         oldFirstItem.NameRemove(Structure.ExpandedListFirstItem);
+                                        oldFirstItem.CanMove = true;
 
                                         expandedComponent.NameSwitch(Structure.ExpandedListFirst, bm.Name);
 

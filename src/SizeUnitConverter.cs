@@ -51,7 +51,11 @@ namespace LorreNo
                     // 64 and the unit text "X".
                     string v1 = ((string)v.GetValue(0)).Substring(3);
                     string v2 = ((string)v.GetValue(1)).Substring(3);
+                    // The typed size keeps the name of the size it replaces, by which the loader
+                    // finds it again.
                     SizeUnit sizeUnit = new SizeUnit();
+                    if (context != null)
+                        sizeUnit.name = ((SizeUnit)context.PropertyDescriptor.GetValue(context.Instance)).name;
                     sizeUnit.Size = Int32.Parse(v1);
                     // Enum.Parse is case-sensitive here and also accepts a numeric string that is
                     // not a defined member.

@@ -65,7 +65,10 @@ namespace LorreNo.Tests
                     h.Drop(bsp, type, 10, 10);
                 BaseModule uart = Of(bsp, ItemType.UARTCore), timer = Of(bsp, ItemType.TimerCore);
                 LorreNo.Modules.Location.MemoryLocation location = (LorreNo.Modules.Location.MemoryLocation)Of(bsp, ItemType.Location);
-                location.mSize.Size = 64;
+                // The grid converts a typed size with its row, here the default one, as the context.
+                h.ClickBlock(location);
+                System.ComponentModel.ITypeDescriptorContext size = (System.ComponentModel.ITypeDescriptorContext)h.Get<PropertyGrid>("pgProperties").SelectedGridItem;
+                size.PropertyDescriptor.SetValue(location, size.PropertyDescriptor.Converter.ConvertFrom(size, null, "SI:64,UN:Megabyte"));
                 // The grid sets the parity from the name picked in its list.
                 System.ComponentModel.PropertyDescriptor parity = System.ComponentModel.TypeDescriptor.GetProperties(uart)["Parity"];
                 parity.SetValue(uart, parity.Converter.ConvertFromString("Even"));
@@ -101,7 +104,7 @@ namespace LorreNo.Tests
                 location = (LorreNo.Modules.Location.MemoryLocation)Of(bsp, ItemType.Location);
                 Assert.Equal(Of(bsp, ItemType.UARTRx).Name, uart.NameGet(Structure.Receiver));
                 Assert.Equal(Of(bsp, ItemType.DMACore).Name, location.NameGet(Structure.Bridge));
-                Assert.Equal(64, location.mSize.Size);
+                Assert.True(location.mSize.Size == 64 && location.mSize.Unit == SizeLengthUnits.Megabyte);
                 Assert.Equal(ParityTypes.Even, ((LorreNo.Modules.UART.UARTCore)uart).Parity);
                 Assert.Equal(50, ((LorreNo.Modules.Timer.TimerPWM)Of(bsp, ItemType.TimerPWM)).OutputFrequency.Value);
                 InterfaceCore point = (InterfaceCore)bsp.Controls[timer.NameGet(Structure.Interface)];

@@ -73,6 +73,12 @@ namespace LorreNo.Tests
                 h.ClickBlock(i);
                 Assert.Equal(i.Name, f.NameGet(Structure.ExpandedListFirst));
                 Assert.Equal("main.lorreno*", page.Text);
+                // L on another head frees the old first block, which L then takes back.
+                h.Press(Keys.L);
+                h.ClickBlock(lp);
+                Assert.True(i.CanMove && i.NameGet(Structure.ExpandedListFirstItem) == "");
+                h.Press(Keys.L);
+                h.ClickBlock(i);
                 h.Click("tsb_SaveAll_Click");
                 h.Link(el, i, 8);
                 Assert.Equal(el.Name, i.NameGet(Structure.Stepper));
