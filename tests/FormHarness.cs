@@ -40,7 +40,9 @@ namespace LorreNo.Tests
         public static void OnUiThread(Action body)
         {
             Exception failure = null;
-            ui.Invoke((MethodInvoker)delegate
+            // Posted, not Invoke: Mono raises Load before the form knows its thread, and an Invoke
+            // made then runs the body here, on the wrong thread.
+            ui.EndInvoke(ui.BeginInvoke((MethodInvoker)delegate
             {
                 try
                 {
@@ -50,7 +52,7 @@ namespace LorreNo.Tests
                 {
                     failure = e;
                 }
-            });
+            }));
             if (failure != null)
                 throw new TargetInvocationException(failure);
         }
